@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Timers;
 using System.Threading;
+using PlayFlash;
 
 namespace CAWSAnyWhereServer
 {
@@ -62,7 +63,7 @@ namespace CAWSAnyWhereServer
 		private System.Windows.Forms.ListView lstViewSixElementsResult;
 		private XClientsListGroups clg;
 		private PlayFlashCtrl flash;
-		private ShowImageCtrl imageCtrl;
+		private ShowImageCtrl.ShowImageCtrl imageCtrl;
 		private System.Windows.Forms.Panel panelShow;
 		private System.Windows.Forms.Label label7;
 		private System.Windows.Forms.ComboBox comboBox_DataAssi;
@@ -990,7 +991,7 @@ namespace CAWSAnyWhereServer
 				try
 				{
 					string ImagePath = XGlobal.GetAppPath() + @"Cache\AllFI\Stat.htimg";
-					imageCtrl = new ShowImageCtrl();
+					imageCtrl = new ShowImageCtrl.ShowImageCtrl();
 					imageCtrl.Enabled = true;
 					imageCtrl.Location = new System.Drawing.Point(2, 3);
 					imageCtrl.Name = "flash";
@@ -1274,6 +1275,8 @@ namespace CAWSAnyWhereServer
 
 			try
 			{
+				if(es==null)
+					es=new ElementStatistic();
 				es.GetAllQueryCustomStatistic(this.lstViewSixElementsResult, progressBar2,3,dateTimeStart.Value.ToString(),dateTimeEnd.Value.ToString(),strServerName,
 					strPort,strUserName,strPassword,strDataBase);
 				

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
+using PlayFlash;
 using Steema.TeeChart;
 using Steema.TeeChart.Styles;
 namespace CAWSAnyWhereServer
@@ -69,7 +70,7 @@ namespace CAWSAnyWhereServer
 
 		private XClientsListGroups clg;
         private PlayFlashCtrl flash;
-        private ShowImageCtrl imageCtrl;
+        private ShowImageCtrl.ShowImageCtrl imageCtrl;
         private System.Windows.Forms.Panel panelShow;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.ComboBox comboBox_DataAssi;
@@ -1743,7 +1744,7 @@ namespace CAWSAnyWhereServer
             {
                 string sImage = XGlobal.GetAppPath() + @"Cache\AllFI\Stat.htimg";
 
-                imageCtrl = new ShowImageCtrl();
+                imageCtrl = new ShowImageCtrl.ShowImageCtrl();
                 this.imageCtrl.Enabled = true;
                 this.imageCtrl.Location = new System.Drawing.Point(2, 3);
                 this.imageCtrl.Name = "flash";
@@ -2027,6 +2028,8 @@ namespace CAWSAnyWhereServer
 
 			try
 			{
+				if(es==null)
+					es=new ElementStatistic();
 				es.GetAllQueryCustomStatistic(this.lstViewSixElementsResult, this.progressBar2, 1, this.dateTimeStart.Value.ToString(), this.dateTimeEnd.Value.ToString(), this.strServerName, this.strPort, this.strUserName, this.strPassword, this.strDataBase);
 				if(imageCtrl!=null)
 				{

@@ -525,7 +525,7 @@ namespace CAWSAnyWhereServer
 					}
 					if(iMaxCount!=0)//判断是否进行了最多风向的统计
 					{
-						for(int i=0;i<15;i++)
+						for(int i=0;i<16;i++)
 						{
 							if(iVane[i]>iCount)
 							{
@@ -536,7 +536,7 @@ namespace CAWSAnyWhereServer
 						}
 						//给最多风向赋值
 						string[] sValue={"N","NNE","NE","ENE","E","ESE","SE","SSE","S","SSW","SW","WSW","W","WNW","NW","NNW"};
-						for(int i=0;i<15;i++)
+						for(int i=0;i<16;i++)
 						{
 							if(i==iMaxWV)
 							{

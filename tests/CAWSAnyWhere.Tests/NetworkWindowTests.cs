@@ -1,0 +1,207 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using CAWSAnyWhereServer;
+using Steema.TeeChart.Styles;
+using Xunit;
+
+namespace CAWSAnyWhere.Tests
+{
+	/// <summary>
+	/// 三个全站分析窗体:绘图、开始统计、km同化数据。
+	/// </summary>
+	[Collection("db")]
+	public class NetworkWindowTests
+	{
+		private TestDatabase db;
+		private static DateTime T = new DateTime(2026, 12, 10, 14, 0, 0);
+
+		public NetworkWindowTests(TestDatabase database)
+		{
+			db = database;
+			ElementsField.DZXParams.nResolution = new int[] { 10, 10, 10, 10 };
+		}
+
+		// 三个站:A 在西南角,B 在其北约20km,C 在其东约20km;10km 格距时网格为3×3
+		private static string[] Stations()
+		{
+			return new string[] {
+				TestDatabase.Station("60331", "城关站", "城区", 108.90, 34.20),
+				TestDatabase.Station("60332", "北郊站", "城区", 108.90, 34.38),
+				TestDatabase.Station("60401", "东山站", "山区", 109.12, 34.20) };
+		}
+
+		private static T Open<T>(T form) where T : Form
+		{
+			form.Show();
+			Ui.Pump(200);
+			Ui.Field<DateTimePicker>(form, "dtp_sd").Value = TestWindowsTime;
+			return form;
+		}
+
+		private static DateTime TestWindowsTime
+		{
+			get { return T; }
+		}
+
+		[Fact]
+		public void TemperatureDrawingShowsHighestAndLowestWithStations()
+		{
+			string[] s = Stations();
+			db.Load(s[0], s[1], s[2],
+				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "150,160,140"),
+				TestDatabase.Hour("60332", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "120,130,110"),
+				TestDatabase.Hour("60401", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "90,95,85"));
+			FormAllTemperature form = Open(new FormAllTemperature(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				Ui.Draw(form);
+				Surface surface = Ui.Field<Surface>(form, "surface1");
+				Assert.Equal(9, surface.YValues.Count);
+				Assert.Equal(15, surface.YValues[6]);
+				Assert.Equal("16", Ui.Field<TextBox>(form, "txtMaxTemperature").Text);
+				Assert.Equal("60331", Ui.Field<ComboBox>(form, "cbMaxTemperatureStations").Text);
+				Assert.Equal("城关站", Ui.Field<TextBox>(form, "textStaName1").Text);
+				Assert.Equal("8.5", Ui.Field<TextBox>(form, "txtMinTemperature").Text);
+				Assert.Equal("60401", Ui.Field<ComboBox>(form, "cbMinTemperatureStations").Text);
+				Assert.Equal("东山站", Ui.Field<TextBox>(form, "textStaName2").Text);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		// 雨量:A 24小时累计 42,B 为 0,C 为 500;14:30 的非整点记录与前一天的记录不计
+		private void LoadRain()
+		{
+			string[] s = Stations();
+			db.Load(s[0], s[1], s[2],
+				TestDatabase.Hour("60331", "2026-12-10 13:00:00", "一小时雨量", "30"),
+				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "一小时雨量", "12"),
+				TestDatabase.Hour("60331", "2026-12-10 14:30:00", "一小时雨量", "5000"),
+				TestDatabase.Hour("60332", "2026-12-10 14:00:00", "一小时雨量", "0"),
+				TestDatabase.Hour("60401", "2026-12-09 14:00:00", "一小时雨量", "700"),
+				TestDatabase.Hour("60401", "2026-12-10 10:00:00", "一小时雨量", "200"),
+				TestDatabase.Hour("60401", "2026-12-10 14:00:00", "一小时雨量", "300"));
+		}
+
+		[Fact]
+		public void RainDrawingShowsSurfaceMeasuredChartAndLevels()
+		{
+			LoadRain();
+			FormAllRain form = Open(new FormAllRain(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				Ui.Draw(form);
+				Surface surface = Ui.Field<Surface>(form, "surface1");
+				Assert.Equal(9, surface.YValues.Count);
+				Assert.Equal(1.2, surface.YValues[6], 3);
+
+				Ui.Field<ComboBox>(form, "comboBox_Sty").SelectedIndex = 2;
+				Ui.Field<RadioButton>(form, "radio_24").Checked = true;
+				Ui.Draw(form);
+				Tower tower = Ui.Field<Tower>(form, "tower1");
+				Assert.Equal(new double[] { 0, 0, 0, 0, 0, 0, 4.2, 0, 50 }, Values(tower.YValues));
+				Assert.Equal("2/3,66.7%", Ui.Field<TextBox>(form, "txtRainOneLevel").Text);
+				Assert.Equal("0/3,0%", Ui.Field<TextBox>(form, "txtRainTwoLevel").Text);
+				Assert.Equal("0/3,0%", Ui.Field<TextBox>(form, "txtRainThreeLevel").Text);
+				Assert.Equal("1/3,33.3%", Ui.Field<TextBox>(form, "txtRainFourLevel").Text);
+				Assert.Equal("0/3,0%", Ui.Field<TextBox>(form, "txtRainFiveLevel").Text);
+				Assert.Equal("0/3,0%", Ui.Field<TextBox>(form, "txtRainSixLevel").Text);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ConditionStatisticListsEachStationOverWholeHours()
+		{
+			LoadRain();
+			FormAllRain form = Open(new FormAllRain(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				Ui.Field<DateTimePicker>(form, "dateTimeEnd").Value = new DateTime(2026, 12, 10, 23, 0, 0);
+				Ui.Field<DateTimePicker>(form, "dateTimeStart").Value = new DateTime(2026, 12, 10, 0, 0, 0);
+				Ui.Click(form, "btnStartConditionStatistic");
+				ListView list = Ui.Field<ListView>(form, "lstViewSixElementsResult");
+				Assert.Equal(3, list.Items.Count);
+				Assert.Equal(new string[] { "60401", "300", "500" }, Row(list.Items[0]));
+				Assert.Equal(new string[] { "60332", "0", "0" }, Row(list.Items[1]));
+				Assert.Equal(new string[] { "60331", "30", "42" }, Row(list.Items[2]));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void GridStepIsSavedUsedAndReadBack()
+		{
+			string[] s = Stations();
+			db.Load(s[0], s[1], s[2],
+				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "相对湿度", "60"),
+				TestDatabase.Hour("60332", "2026-12-10 14:00:00", "相对湿度", "70"),
+				TestDatabase.Hour("60401", "2026-12-10 14:00:00", "相对湿度", "80"));
+			FormAllHumidity form = Open(new FormAllHumidity(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				Ui.Field<ComboBox>(form, "comboBox_DataAssi").SelectedItem = "20";
+				Assert.Equal(20, ElementsField.DZXParams.nResolution[2]);
+				Assert.Equal(20, new DZXParam().nResolution[2]);
+				Ui.Draw(form);
+				Assert.Equal(4, Ui.Field<Surface>(form, "surface1").YValues.Count);
+			}
+			finally
+			{
+				form.Close();
+				File.Delete(ElementsField.DZXParams.GetXMLFileName());
+			}
+		}
+
+		private static double[] Values(ValueList list)
+		{
+			double[] values = new double[list.Count];
+			for (int i = 0; i < list.Count; i++)
+				values[i] = Math.Round(list[i], 3);
+			return values;
+		}
+
+		private static string[] Row(ListViewItem item)
+		{
+			string[] row = new string[item.SubItems.Count];
+			for (int i = 0; i < row.Length; i++)
+				row[i] = item.SubItems[i].Text;
+			return row;
+		}
+
+		[Fact]
+		public void HumidityDrawingShowsSurfaceMinimumAndStationName()
+		{
+			string[] s = Stations();
+			db.Load(s[0], s[1], s[2],
+				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "相对湿度,最小湿度", "60,55"),
+				TestDatabase.Hour("60332", "2026-12-10 14:00:00", "相对湿度,最小湿度", "70,65"),
+				TestDatabase.Hour("60401", "2026-12-10 14:00:00", "相对湿度,最小湿度", "80,45"));
+			FormAllHumidity form = Open(new FormAllHumidity(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				Ui.Draw(form);
+				Surface surface = Ui.Field<Surface>(form, "surface1");
+				Assert.Equal(9, surface.YValues.Count);
+				Assert.Equal(60, surface.YValues[6]);   // 自南向北倒序加入:最后一行首点为 A
+				Assert.Equal("绘制完成", Ui.Field<Label>(form, "label_Status").Text);
+				Assert.Equal("45", Ui.Field<TextBox>(form, "txtMinHumidity").Text);
+				Assert.Equal("60401", Ui.Field<ComboBox>(form, "cbMinHumidityStations").Text);
+				Assert.Equal("东山站", Ui.Field<TextBox>(form, "textStaName1").Text);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+	}
+}
