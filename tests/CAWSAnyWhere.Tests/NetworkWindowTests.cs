@@ -22,32 +22,18 @@ namespace CAWSAnyWhere.Tests
 			ElementsField.DZXParams.nResolution = new int[] { 10, 10, 10, 10 };
 		}
 
-		// 三个站:A 在西南角,B 在其北约20km,C 在其东约20km;10km 格距时网格为3×3
-		private static string[] Stations()
-		{
-			return new string[] {
-				TestDatabase.Station("60331", "城关站", "城区", 108.90, 34.20),
-				TestDatabase.Station("60332", "北郊站", "城区", 108.90, 34.38),
-				TestDatabase.Station("60401", "东山站", "山区", 109.12, 34.20) };
-		}
-
-		private static T Open<T>(T form) where T : Form
+		private static TForm Open<TForm>(TForm form) where TForm : Form
 		{
 			form.Show();
 			Ui.Pump(200);
-			Ui.Field<DateTimePicker>(form, "dtp_sd").Value = TestWindowsTime;
+			Ui.Field<DateTimePicker>(form, "dtp_sd").Value = T;
 			return form;
-		}
-
-		private static DateTime TestWindowsTime
-		{
-			get { return T; }
 		}
 
 		[Fact]
 		public void TemperatureDrawingShowsHighestAndLowestWithStations()
 		{
-			string[] s = Stations();
+			string[] s = TestDatabase.Stations();
 			db.Load(s[0], s[1], s[2],
 				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "150,160,140"),
 				TestDatabase.Hour("60332", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "120,130,110"),
@@ -75,7 +61,7 @@ namespace CAWSAnyWhere.Tests
 		// 雨量:A 24小时累计 42,B 为 0,C 为 500;13:30 的非整点记录与前一天的记录不计
 		private void LoadRain()
 		{
-			string[] s = Stations();
+			string[] s = TestDatabase.Stations();
 			db.Load(s[0], s[1], s[2],
 				TestDatabase.Hour("60331", "2026-12-10 13:00:00", "一小时雨量", "30"),
 				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "一小时雨量", "12"),
@@ -141,7 +127,7 @@ namespace CAWSAnyWhere.Tests
 		[Fact]
 		public void GridStepIsSavedUsedAndReadBack()
 		{
-			string[] s = Stations();
+			string[] s = TestDatabase.Stations();
 			db.Load(s[0], s[1], s[2],
 				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "相对湿度", "60"),
 				TestDatabase.Hour("60332", "2026-12-10 14:00:00", "相对湿度", "70"),
@@ -159,6 +145,60 @@ namespace CAWSAnyWhere.Tests
 			{
 				form.Close();
 				File.Delete(ElementsField.DZXParams.GetXMLFileName());
+			}
+		}
+
+		[Fact]
+		public void HourNavigationByPickerScrollbarAndDayButtons()
+		{
+			db.Load(TestDatabase.Stations());
+			FormAllHumidity form = Open(new FormAllHumidity(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				DateTimePicker picker = Ui.Field<DateTimePicker>(form, "dtp_sd");
+				Assert.Equal(T, Ui.Field<DateTime>(form, "dt"));
+				Ui.Field<HScrollBar>(form, "hsbDay").Value = 10;
+				Assert.Equal(new DateTime(2026, 12, 10, 7, 0, 0), picker.Value);
+				Ui.Click(form, "button_Befoe");
+				Assert.Equal(new DateTime(2026, 12, 9, 7, 0, 0), picker.Value);
+				Ui.Click(form, "button_Next");
+				Ui.Click(form, "button_Next");
+				Assert.Equal(new DateTime(2026, 12, 11, 7, 0, 0), Ui.Field<DateTime>(form, "dt"));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ChartViewControlsSetTheChart()
+		{
+			db.Load(TestDatabase.Stations());
+			FormAllHumidity form = Open(new FormAllHumidity(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				Steema.TeeChart.TChart chart = Ui.Field<Steema.TeeChart.TChart>(form, "tChart1");
+				Ui.Field<RadioButton>(form, "radioButton_Ce").Checked = true;     // 侧视图
+				Assert.False(chart.Aspect.Orthogonal);
+				Assert.True(Ui.Field<Steema.TeeChart.Tools.Rotate>(form, "rotate1").Active);
+				Assert.Equal(270, chart.Aspect.Rotation);
+				Assert.Equal(360, chart.Aspect.Elevation);
+				Ui.Field<RadioButton>(form, "radioButton_Fu").Checked = true;     // 俯视图
+				Assert.Equal(360, chart.Aspect.Rotation);
+				Assert.Equal(270, chart.Aspect.Elevation);
+				Ui.Field<RadioButton>(form, "radioButton_Ping").Checked = true;   // 平视图
+				Assert.Equal(360, chart.Aspect.Elevation);
+				Ui.Field<RadioButton>(form, "checkBoxRotate").Checked = true;     // 初始状态
+				Assert.True(chart.Aspect.Orthogonal);
+				Ui.Field<CheckBox>(form, "checkBox_Wall").Checked = true;         // 背景墙
+				Assert.False(chart.Chart.Walls.Visible);
+				Ui.Field<ComboBox>(form, "comboBox_List").SelectedIndex = 2;      // 曲线图
+				Assert.True(Ui.Field<Surface>(form, "surface1").WireFrame);
+			}
+			finally
+			{
+				form.Close();
 			}
 		}
 
@@ -181,7 +221,7 @@ namespace CAWSAnyWhere.Tests
 		[Fact]
 		public void HumidityDrawingShowsSurfaceMinimumAndStationName()
 		{
-			string[] s = Stations();
+			string[] s = TestDatabase.Stations();
 			db.Load(s[0], s[1], s[2],
 				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "相对湿度,最小湿度", "60,55"),
 				TestDatabase.Hour("60332", "2026-12-10 14:00:00", "相对湿度,最小湿度", "70,65"),

@@ -22,9 +22,7 @@ namespace CAWSAnyWhere.Tests
 		private void LoadStations(params string[] rows)
 		{
 			string[] all = new string[rows.Length + 3];
-			all[0] = TestDatabase.Station("60331", "城关站", "城区", 108.90, 34.20);
-			all[1] = TestDatabase.Station("60332", "北郊站", "城区", 108.90, 34.38);
-			all[2] = TestDatabase.Station("60401", "东山站", "山区", 109.12, 34.20);
+			TestDatabase.Stations().CopyTo(all, 0);
 			rows.CopyTo(all, 3);
 			db.Load(all);
 		}

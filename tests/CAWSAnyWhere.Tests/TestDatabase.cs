@@ -67,6 +67,17 @@ namespace CAWSAnyWhere.Tests
 				"insert into tabstation (区站号,站名,分组,经度,纬度) values ('{0}',N'{1}',N'{2}',{3},{4})", id, name, group, lon, lat);
 		}
 
+		/// <summary>
+		/// 三个站:A 在西南角,B 在其北约20km,C 在其东约20km;10km 格距时网格为3×3
+		/// </summary>
+		public static string[] Stations()
+		{
+			return new string[] {
+				Station("60331", "城关站", "城区", 108.90, 34.20),
+				Station("60332", "北郊站", "城区", 108.90, 34.38),
+				Station("60401", "东山站", "山区", 109.12, 34.20) };
+		}
+
 		public static string Hour(string id, string time, string columns, string values)
 		{
 			return "insert into tabtimedata (区站号,日期时间," + columns + ") values ('" + id + "','" + time + "'," + values + ")";
