@@ -140,7 +140,7 @@ namespace CAWSAnyWhereServer.Stubs
 						if (data == null) return;
 						byte[] reply;
 						if (type == 0x12) reply = PreLogin();
-						else if (type == 0x10) reply = Login();
+						else if (type == 0x10) reply = Login(data);
 						else if (type == 0x01) reply = Batch(data);
 						else if (type == 0x03) reply = Rpc(data);
 						else if (type == 0x06) reply = Done(0xFD, 0x20, 0);
@@ -239,11 +239,13 @@ namespace CAWSAnyWhereServer.Stubs
 			return ms.ToArray();
 		}
 
-		static byte[] Login()
+		static byte[] Login(byte[] login)
 		{
+			// LOGIN7 的数据库名:偏移表第 68 字节起的偏移与长度
+			string database = Encoding.Unicode.GetString(login, BitConverter.ToUInt16(login, 68), BitConverter.ToUInt16(login, 70) * 2);
 			MemoryStream ms = new MemoryStream();
 			BinaryWriter w = new BinaryWriter(ms);
-			WriteEnvChange(w, 1, "caws", "master");
+			WriteEnvChange(w, 1, database.Length > 0 ? database : "master", "master");
 			// 排序规则
 			w.Write((byte)0xE3); w.Write((ushort)(1 + 1 + 5 + 1)); w.Write((byte)7);
 			w.Write((byte)5); w.Write(m_Collation); w.Write((byte)0);
