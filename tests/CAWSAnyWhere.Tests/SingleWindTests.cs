@@ -31,7 +31,9 @@ namespace CAWSAnyWhere.Tests
 				TestDatabase.Hour("60331", "2026-12-10 01:30:00", Columns, "99,180,999,180,'0120',999,180,'0125',999"));
 			FormSingleWind form = new FormSingleWind(XClientsListGroups.LoadFromDatabase(), null, null);
 			form.Show();
-			Ui.Pump(1500);   // 载入后一秒,计时器建立统计对象
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (Ui.Field<ElementStatistic>(form, "es") == null && DateTime.Now < end)
+				Ui.Pump(50);   // 载入后一秒,计时器建立统计对象
 			Ui.Field<ComboBox>(form, "comboBox_Catlog").SelectedItem = "城区";
 			ComboBox stations = Ui.Field<ComboBox>(form, "cmb_StaList");
 			Assert.Equal(new object[] { "城关站" }, new System.Collections.ArrayList(stations.Items).ToArray());
