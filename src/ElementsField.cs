@@ -33,18 +33,12 @@ namespace CAWSAnyWhereServer
 		{
 			if (!File.Exists(strFile))
 				return;
-			try
+			XmlDocument doc=new XmlDocument();
+			doc.Load(strFile);
+			XmlNodeList nodes=doc.SelectNodes("/DZXParams/nResolution");
+			for (int i=0;i<nodes.Count && i<nResolution.Length;i++)
 			{
-				XmlDocument doc=new XmlDocument();
-				doc.Load(strFile);
-				XmlNodeList nodes=doc.SelectNodes("/DZXParams/nResolution");
-				for (int i=0;i<nodes.Count && i<nResolution.Length;i++)
-				{
-					nResolution[i]=Convert.ToInt32(nodes[i].InnerText);
-				}
-			}
-			catch
-			{
+				nResolution[i]=Convert.ToInt32(nodes[i].InnerText);
 			}
 		}
 

@@ -342,65 +342,33 @@ namespace CAWSAnyWhereServer.Stubs
 			return Execute(sql ?? "", parameters, true);
 		}
 
+		// sp_executesql 的参数:AddWithValue 对 int、DateTime、string 送出的 INTN、DATETIMN、NVARCHAR
 		static object ReadValue(byte[] d, ref int off)
 		{
 			byte type = d[off++];
-			switch (type)
+			if (type == 0x26 || type == 0x6F)
 			{
-				case 0x26: // INTN
-				case 0x6D: // FLTN
-				case 0x6F: // DATETIMN
-				case 0x68: // BITN
+				off++; // max length
+				int len = d[off++];
+				int start = off;
+				off += len;
+				if (len == 0) return DBNull.Value;
+				if (type == 0x6F)
 				{
-					off++; // max length
-					int len = d[off++];
-					int start = off;
-					off += len;
-					if (len == 0) return DBNull.Value;
-					if (type == 0x6D) return len == 4 ? (object)(double)BitConverter.ToSingle(d, start) : BitConverter.ToDouble(d, start);
-					if (type == 0x6F)
-					{
-						DateTime dt;
-						if (len == 4)
-							dt = new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(d, start)).AddMinutes(BitConverter.ToUInt16(d, start + 2));
-						else
-							dt = new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, start)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, start + 4) / 0.3));
-						return dt.ToString(DateFormat, CultureInfo.InvariantCulture);
-					}
-					if (len == 1) return (long)d[start];
-					if (len == 2) return (long)BitConverter.ToInt16(d, start);
-					if (len == 4) return (long)BitConverter.ToInt32(d, start);
-					return BitConverter.ToInt64(d, start);
+					DateTime dt = new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, start)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, start + 4) / 0.3));
+					return dt.ToString(DateFormat, CultureInfo.InvariantCulture);
 				}
-				case 0xE7: // NVARCHAR
-				case 0xEF: // NCHAR
-				case 0xA7: // VARCHAR
-				case 0xAF: // CHAR
-				{
-					ushort max = BitConverter.ToUInt16(d, off); off += 2;
-					off += 5; // collation
-					Encoding enc = (type == 0xE7 || type == 0xEF) ? Encoding.Unicode : Encoding.UTF8;
-					if (max == 0xFFFF)
-					{
-						ulong total = BitConverter.ToUInt64(d, off); off += 8;
-						if (total == 0xFFFFFFFFFFFFFFFF) return DBNull.Value;
-						MemoryStream ms = new MemoryStream();
-						while (true)
-						{
-							int chunk = BitConverter.ToInt32(d, off); off += 4;
-							if (chunk == 0) break;
-							ms.Write(d, off, chunk); off += chunk;
-						}
-						return enc.GetString(ms.ToArray());
-					}
-					ushort len = BitConverter.ToUInt16(d, off); off += 2;
-					if (len == 0xFFFF) return DBNull.Value;
-					string s = enc.GetString(d, off, len); off += len;
-					return s;
-				}
-				default:
-					throw new NotSupportedException("unsupported parameter type 0x" + type.ToString("X2"));
+				return len == 8 ? BitConverter.ToInt64(d, start) : (long)BitConverter.ToInt32(d, start);
 			}
+			if (type == 0xE7)
+			{
+				off += 2 + 5; // max length, collation
+				ushort len = BitConverter.ToUInt16(d, off); off += 2;
+				if (len == 0xFFFF) return DBNull.Value;
+				string s = Encoding.Unicode.GetString(d, off, len); off += len;
+				return s;
+			}
+			throw new NotSupportedException("unsupported parameter type 0x" + type.ToString("X2"));
 		}
 
 		class ResultSet
@@ -499,14 +467,7 @@ namespace CAWSAnyWhereServer.Stubs
 				if (decl.Contains("FLOAT") || decl.Contains("REAL")) return 'F';
 				return 'S';
 			}
-			if (allLong)
-			{
-				foreach (object[] row in rs.Rows)
-				{
-					if (row[col] is long && ((long)row[col] > int.MaxValue || (long)row[col] < int.MinValue)) return 'L';
-				}
-				return 'I';
-			}
+			if (allLong) return 'I';
 			return allNumber ? 'F' : 'S';
 		}
 
@@ -524,7 +485,6 @@ namespace CAWSAnyWhereServer.Stubs
 				{
 					case 'D': w.Write((byte)0x6F); w.Write((byte)8); break;
 					case 'I': w.Write((byte)0x26); w.Write((byte)4); break;
-					case 'L': w.Write((byte)0x26); w.Write((byte)8); break;
 					case 'F': w.Write((byte)0x6D); w.Write((byte)8); break;
 					default: w.Write((byte)0xE7); w.Write((ushort)8000); w.Write(m_Collation); break;
 				}
@@ -555,17 +515,13 @@ namespace CAWSAnyWhereServer.Stubs
 							if (isNull) { w.Write((byte)0); break; }
 							w.Write((byte)4); w.Write((int)(long)v);
 							break;
-						case 'L':
-							if (isNull) { w.Write((byte)0); break; }
-							w.Write((byte)8); w.Write((long)v);
-							break;
 						case 'F':
 							if (isNull) { w.Write((byte)0); break; }
 							w.Write((byte)8); w.Write(Convert.ToDouble(v, CultureInfo.InvariantCulture));
 							break;
 						default:
 							if (isNull) { w.Write((ushort)0xFFFF); break; }
-							string str = v is byte[] ? Convert.ToBase64String((byte[])v) : Convert.ToString(v, CultureInfo.InvariantCulture);
+							string str = Convert.ToString(v, CultureInfo.InvariantCulture);
 							if (str.Length > 4000) str = str.Substring(0, 4000);
 							byte[] b = Encoding.Unicode.GetBytes(str);
 							w.Write((ushort)b.Length); w.Write(b);
