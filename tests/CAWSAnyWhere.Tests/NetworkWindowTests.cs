@@ -103,6 +103,39 @@ namespace CAWSAnyWhere.Tests
 		}
 
 		[Fact]
+		public void DrawingAnHourWithoutDataSaysSoAndLeavesDrawingEnabled()
+		{
+			LoadRain();
+			FormAllHumidity humidity = Open(new FormAllHumidity(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				Ui.Field<DateTimePicker>(humidity, "dtp_sd").Value = T.AddHours(1);
+				Ui.Draw(humidity);
+				Assert.Equal("您要统计的湿度数据不存在!", Ui.Field<Label>(humidity, "label_Status").Text);
+			}
+			finally
+			{
+				humidity.Close();
+			}
+			FormAllRain rain = Open(new FormAllRain(XClientsListGroups.LoadFromDatabase(), null));
+			try
+			{
+				Ui.Field<ComboBox>(rain, "comboBox_Sty").SelectedIndex = 2;   // 实测图,1小时
+				Ui.Field<DateTimePicker>(rain, "dtp_sd").Value = T.AddHours(1);
+				Ui.Draw(rain);
+				Assert.Equal("您要统计的雨量数据不存在!", Ui.Field<Label>(rain, "label_Status").Text);
+				Assert.True(Ui.Field<Button>(rain, "button_Ok").Enabled);
+				Ui.Field<DateTimePicker>(rain, "dtp_sd").Value = T;
+				Ui.Draw(rain);
+				Assert.Equal(new double[] { 0, 0, 0, 0, 0, 0, 1.2, 0, 30 }, Values(Ui.Field<Tower>(rain, "tower1").YValues));
+			}
+			finally
+			{
+				rain.Close();
+			}
+		}
+
+		[Fact]
 		public void ConditionStatisticListsEachStationOverWholeHours()
 		{
 			LoadRain();

@@ -120,14 +120,15 @@ namespace CAWSAnyWhere.Tests
 		}
 
 		/// <summary>
-		/// 按下"绘图",等绘图线程结束
+		/// 按下"绘图",等绘图线程结束(无数据时线程可能不清 threadStat)
 		/// </summary>
 		public static void Draw(Form form)
 		{
 			Click(form, "button_Ok");
+			Thread thread = Field<Thread>(form, "threadStat");
 			DateTime end = DateTime.Now.AddSeconds(60);
 			Pump(100);
-			while (Field<Thread>(form, "threadStat") != null && DateTime.Now < end)
+			while (thread != null && thread.IsAlive && DateTime.Now < end)
 				Pump(50);
 			Pump(200);
 		}

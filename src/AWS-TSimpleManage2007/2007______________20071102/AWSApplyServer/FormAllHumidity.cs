@@ -752,6 +752,7 @@ namespace CAWSAnyWhereServer
 				if (strTempOpernData == "")
 				{
 					ResetButtons(false);
+					bSuccess = false;
 					return;
 				}
 				

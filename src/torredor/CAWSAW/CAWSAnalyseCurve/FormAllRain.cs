@@ -1056,6 +1056,7 @@ namespace CAWSAnyWhereServer
 						label_Status.Text="您要统计的雨量数据不存在!";
 						progressBar1.Value=24;
 						progressBar1.Refresh();
+						button_Ok.Enabled=true;
 						progressBar1.Visible=false;
 						threadStat=null;
 						return;
@@ -1468,6 +1469,7 @@ namespace CAWSAnyWhereServer
 					if(strText=="")
 					{
 						label_Status.Text="您要统计的雨量数据不存在!";
+						button_Ok.Enabled=true;
 						return;	
 					}
 					strTitle="全站"+string.Format("{0:yyyy年MM月dd HH}",dt)+" 时 雨量峰值分析(单位:mm)";
@@ -1479,6 +1481,7 @@ namespace CAWSAnyWhereServer
 					if(strText=="")
 					{
 						label_Status.Text="您要统计的雨量数据不存在!";
+						button_Ok.Enabled=true;
 						return;	
 					}
 					strTitle="全站"+string.Format("{0:yyyy年MM月dd HH}",dtS)+" 时"+string.Format("{0:yyyy年MM月dd HH}",dtE)+" 时 雨量峰值分析(单位:mm)";
@@ -1490,6 +1493,7 @@ namespace CAWSAnyWhereServer
 					if(strText=="")
 					{
 						label_Status.Text="您要统计的雨量数据不存在!";
+						button_Ok.Enabled=true;
 						return;	
 					}
 					strTitle="全站"+string.Format("{0:yyyy年MM月dd HH}",dtS)+" 时"+string.Format("{0:yyyy年MM月dd HH}",dtE)+" 时 雨量峰值分析(单位:mm)";
@@ -1501,6 +1505,7 @@ namespace CAWSAnyWhereServer
 					if(strText=="")
 					{
 						label_Status.Text="您要统计的雨量数据不存在!";
+						button_Ok.Enabled=true;
 						return;	
 					}
 					strTitle="全站"+string.Format("{0:yyyy年MM月dd HH}",dtS)+" 时"+string.Format("{0:yyyy年MM月dd HH}",dtE)+" 时 雨量峰值分析(单位:mm)";
@@ -1512,6 +1517,7 @@ namespace CAWSAnyWhereServer
 					if(strText=="")
 					{
 						label_Status.Text="您要统计的雨量数据不存在!";
+						button_Ok.Enabled=true;
 						return;	
 					}
 					strTitle="全站" +string.Format("{0:yyyy年MM月dd HH}",dtS)+" 时"+string.Format("{0:yyyy年MM月dd HH}",dtE)+" 时 雨量峰值分析(单位:mm)";
@@ -1523,12 +1529,14 @@ namespace CAWSAnyWhereServer
 					if(dtE<dtS)
 					{
 						MessageBox.Show("请正确的选择条件统计的开始结束时间！","警告");
+						button_Ok.Enabled=true;
 						return;
 					}
 					strText=XGlobal.CreateGRDFile("R",dtS,dtE);
 					if(strText=="")
 					{
 						label_Status.Text="您要统计的雨量数据不存在!";
+						button_Ok.Enabled=true;
 						return;
 					}
 					strTitle="全站"+string.Format("{0:yyyy年MM月dd HH}",dtS)+" 时"+string.Format("{0:yyyy年MM月dd HH}",dtE)+" 时 雨量峰值分析(单位:mm)";
