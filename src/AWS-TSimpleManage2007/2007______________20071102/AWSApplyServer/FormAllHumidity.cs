@@ -1058,6 +1058,12 @@ namespace CAWSAnyWhereServer
 			dtp_sd.Value= dt;
 		}
 
+		// 绘图在窗体线程上进行, 界面控件只由窗体线程读写
+		private void DrawOnFormThread()
+		{
+			this.Invoke(new MethodInvoker(DrawAllTemperature));
+		}
+
 		private void RunTheThread()
 		{
 			if(threadStat != null)
@@ -1065,7 +1071,7 @@ namespace CAWSAnyWhereServer
 				bThreadAbort = true;
 				return;
 			}
-			threadStat = new Thread(new ThreadStart(DrawAllTemperature));
+			threadStat = new Thread(new ThreadStart(DrawOnFormThread));
 			threadStat.Start();
 
 		}

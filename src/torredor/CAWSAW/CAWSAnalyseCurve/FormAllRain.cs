@@ -1819,6 +1819,12 @@ namespace CAWSAnyWhereServer
 			dt=new DateTime(dt.Year,dt.Month,dt.Day,dt.Hour,0,0,0);
 			this.dtp_sd.Value=dt;
 		}
+		// 绘图在窗体线程上进行, 界面控件只由窗体线程读写
+		private void DrawOnFormThread()
+		{
+			this.Invoke(new MethodInvoker(DrawAllTemperature));
+		}
+
 		private void RunTheThread()
 		{
 			if(threadStat!=null)
@@ -1833,7 +1839,7 @@ namespace CAWSAnyWhereServer
 					threadStat=null;
 				}
 			}
-			threadStat = new System.Threading.Thread(new System.Threading.ThreadStart(this.DrawAllTemperature));
+			threadStat = new System.Threading.Thread(new System.Threading.ThreadStart(this.DrawOnFormThread));
 			threadStat.Start();
 		}
 

@@ -1109,13 +1109,19 @@ namespace CAWSAnyWhereServer
 			dtp_sd.Value=dt;
 		}
 
+		// 绘图在窗体线程上进行, 界面控件只由窗体线程读写
+		private void DrawOnFormThread()
+		{
+			this.Invoke(new MethodInvoker(DrawAllTemperature));
+		}
+
 		private void RunTheThread()
 		{
 			if(threadStat!=null)
 			{
 				try{threadStat.Abort();threadStat=null;}catch{}
 			}
-			threadStat=new Thread(new ThreadStart(DrawAllTemperature));
+			threadStat=new Thread(new ThreadStart(DrawOnFormThread));
 			threadStat.Start();
 		}
 
