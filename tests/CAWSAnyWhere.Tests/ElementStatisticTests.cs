@@ -59,7 +59,7 @@ namespace CAWSAnyWhere.Tests
 
 			Element[] p = es.GetAirPressureStatistic("60331", "2026-12-10 14:00:00", "2026-12-10 16:00:00", server, port, user, password, database);
 			Assert.Equal("904", p[21].ElementValue);
-			Assert.Equal("902.5", p[23].ElementValue);
+			Assert.Equal("902", p[23].ElementValue);
 			Assert.Equal("-0.7", p[25].ElementValue);     // 16时比14时
 			Assert.Equal("－", p[26].ElementValue);       // 11时没有记录
 
@@ -75,7 +75,7 @@ namespace CAWSAnyWhere.Tests
 			db.Load(TestDatabase.Hour("60331", "2026-12-10 13:00:00", c, "30,10,10,9030,9030,9030"),
 				TestDatabase.Hour("60331", "2026-12-10 14:00:00", c, "12,30,80,9035,9040,9025"),
 				TestDatabase.Hour("60331", "2026-12-10 14:30:00", c, "5000,300,900,9999,9999,1"),
-				TestDatabase.Hour("60332", "2026-12-10 14:00:00", c, "0,20,120,9090,9100,9080"),
+				TestDatabase.Hour("60332", "2026-12-10 14:00:00", c, "0,20,125,9090,9100,9080"),
 				TestDatabase.Hour("60401", "2026-12-10 10:00:00", c, "200,5,5,8800,8800,8800"),
 				TestDatabase.Hour("60401", "2026-12-10 14:00:00", c, "300,0,60,8790,8795,8780"));
 			string ids = "'60331','60332','60401'";
@@ -85,6 +85,9 @@ namespace CAWSAnyWhere.Tests
 			Assert.Equal("60332", a[7].ElementValue);
 			Assert.Equal("878", a[8].ElementValue);
 			Assert.Equal("60401", a[9].ElementValue);
+			a = es.GetAllStationsAirPressureStatistic("2026-12-10 14:00:00", server, port, user, password, database, "'60331','60332'");
+			Assert.Equal("902.5", a[8].ElementValue);
+			Assert.Equal("60331", a[9].ElementValue);
 
 			a = es.GetAllStationsRainStatistic("2026-12-10 14:00:00", server, port, user, password, database);
 			Assert.Equal("30", a[10].ElementValue);
@@ -99,7 +102,7 @@ namespace CAWSAnyWhere.Tests
 			Assert.Equal("60401", a[15].ElementValue);
 
 			a = es.GetAllStationsWindStatistic("2026-12-10 14:00:00", server, port, user, password, database);
-			Assert.Equal("12", a[16].ElementValue);
+			Assert.Equal("12.5", a[16].ElementValue);
 			Assert.Equal("60332", a[17].ElementValue);
 
 			int[] levels = { -1, 2, 15, 33, 54, 79, 107, 138, 171, 207, 244, 284, 326, 10000 };

@@ -37,7 +37,8 @@ namespace CAWSAnyWhere.Tests
 			db.Load(s[0], s[1], s[2],
 				TestDatabase.Hour("60331", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "150,160,140"),
 				TestDatabase.Hour("60332", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "120,130,110"),
-				TestDatabase.Hour("60401", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "90,95,85"));
+				TestDatabase.Hour("60401", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "90,95,85"),
+				TestDatabase.Hour("60999", "2026-12-10 14:00:00", "空气温度,最高气温,最低气温", "40,200,30"));   // 不在分组里的站不计
 			FormAllTemperature form = Open(new FormAllTemperature(XClientsListGroups.LoadFromDatabase(), null));
 			try
 			{
@@ -112,6 +113,8 @@ namespace CAWSAnyWhere.Tests
 				Ui.Field<DateTimePicker>(humidity, "dtp_sd").Value = T.AddHours(1);
 				Ui.Draw(humidity);
 				Assert.Equal("您要统计的湿度数据不存在!", Ui.Field<Label>(humidity, "label_Status").Text);
+				Ui.Field<RadioButton>(humidity, "radioButton_Ce").Checked = true;   // 没有曲面时切换视图与样式
+				Ui.Field<ComboBox>(humidity, "comboBox_List").SelectedIndex = 2;
 			}
 			finally
 			{

@@ -1093,7 +1093,8 @@ namespace CAWSAnyWhereServer
 				tChart1.Aspect.Elevation = 360;
 				
 			}
-			this.surface1.RefreshSeries();
+			if (this.surface1 != null)
+				this.surface1.RefreshSeries();
 		}
 
 		private void radioButton_Ping_CheckedChanged(object sender, System.EventArgs e)
@@ -1127,6 +1128,9 @@ namespace CAWSAnyWhereServer
 
 		private void comboBox_List_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			//绘制失败后没有曲面
+			if (surface1 == null)
+				return;
 			switch( comboBox_List.SelectedIndex)
 			{
 				case 0:

@@ -767,7 +767,7 @@ namespace CAWSAnyWhereServer
 					float[] fPressure={-1,11000};
 					string[] strPTime=new string[2];
 					string[] strPDate=new string[2];
-					if(sdr.Read())
+					while(sdr.Read())
 					{
 						if(Convert.ToSingle(sdr[0])>fPressure[0])
 						{
@@ -1131,7 +1131,9 @@ namespace CAWSAnyWhereServer
 					{
 						sdr.Close();
 					}
-					cmd=new SqlCommand("select 区站号,最低气温,空气温度 from tabtimedata where 日期时间=@time order by 空气温度 asc",XGlobal.sqlConn);
+					cmd=new SqlCommand();
+					cmd.Connection=XGlobal.sqlConn;
+					cmd.CommandText="select 区站号,最低气温,空气温度 from tabtimedata where 日期时间=@time and 区站号 in ("+AddStationParameters(cmd,strIDSum)+") order by 空气温度 asc";
 					cmd.Parameters.AddWithValue("@time",strDateTime ?? "");
 					sdr=cmd.ExecuteReader();
 					while(sdr.Read())
@@ -1310,7 +1312,9 @@ namespace CAWSAnyWhereServer
 					{
 						sdr.Close();
 					}
-					cmd=new SqlCommand("select 区站号,最低气压,本站气压 from tabtimedata where 日期时间=@time order by 本站气压 asc",XGlobal.sqlConn);
+					cmd=new SqlCommand();
+					cmd.Connection=XGlobal.sqlConn;
+					cmd.CommandText="select 区站号,最低气压,本站气压 from tabtimedata where 日期时间=@time and 区站号 in ("+AddStationParameters(cmd,strIDSum)+") order by 本站气压 asc";
 					cmd.Parameters.AddWithValue("@time",strDateTime ?? "");
 					sdr=cmd.ExecuteReader();
 					while(sdr.Read())
@@ -1681,7 +1685,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[0]!=0)
 					{
-						m_AllElement[16].ElementValue=(iMaxValue/10).ToString();
+						m_AllElement[16].ElementValue=RemovePoint(Convert.ToSingle(iMaxValue/10f).ToString());
 						m_AllElement[17].ElementValue=strMaxCountStation.Substring(0,strMaxCountStation.Length-1);
 					}
 					else
