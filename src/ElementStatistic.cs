@@ -954,7 +954,7 @@ namespace CAWSAnyWhereServer
 			return strReturn;
 		}
 
-		public string[] GetCustomStatistis(string strID,string strItem,string strStartDatetime,string strEndDatetime,string strServerName,string strPort,string strUserName,string strPassword,string strDatabase)
+		public string[] GetCustomStatistic(string strID,string strItem,string strStartDatetime,string strEndDatetime,string strServerName,string strPort,string strUserName,string strPassword,string strDatabase)
 		{
 			string[] strReturn=new string[4];
 			if (Connect(strServerName,strPort,strUserName,strPassword,strDatabase))

@@ -46,7 +46,7 @@ namespace CAWSAnyWhereServer
 		private AllStationElement[] m_AllElement = new AllStationElement[18];
 		private int iHour;
 		private System.Windows.Forms.Button button_Next;
-		private System.Windows.Forms.Button button_Befoe;
+		private System.Windows.Forms.Button button_Before;
 		private System.Windows.Forms.Button button_Ok;
 		private System.Windows.Forms.ComboBox cbMinHumidityStations;
 		private System.Windows.Forms.Label label1;
@@ -69,7 +69,7 @@ namespace CAWSAnyWhereServer
 		private System.Windows.Forms.ComboBox comboBox_DataAssi;
 
 		bool bThreadAbort = false;
-		private System.Windows.Forms.RadioButton checkBoxRotate;
+		private System.Windows.Forms.RadioButton radioButton_Normal;
 		private System.ComponentModel.Container components = null;
 
 		public FormAllHumidity(XClientsListGroups ClientsGroups, Control ctl)
@@ -143,8 +143,8 @@ namespace CAWSAnyWhereServer
 			this.dtp_sd = new System.Windows.Forms.DateTimePicker();
 			this.button1_Temperature = new System.Windows.Forms.Button();
 			this.button_Next = new System.Windows.Forms.Button();
-			this.button_Befoe = new System.Windows.Forms.Button();
-			this.checkBoxRotate = new System.Windows.Forms.RadioButton();
+			this.button_Before = new System.Windows.Forms.Button();
+			this.radioButton_Normal = new System.Windows.Forms.RadioButton();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this.textStaName1 = new System.Windows.Forms.TextBox();
 			this.label2 = new System.Windows.Forms.Label();
@@ -373,8 +373,8 @@ namespace CAWSAnyWhereServer
 			this.groupBox2.Controls.Add(this.dtp_sd);
 			this.groupBox2.Controls.Add(this.button1_Temperature);
 			this.groupBox2.Controls.Add(this.button_Next);
-			this.groupBox2.Controls.Add(this.button_Befoe);
-			this.groupBox2.Controls.Add(this.checkBoxRotate);
+			this.groupBox2.Controls.Add(this.button_Before);
+			this.groupBox2.Controls.Add(this.radioButton_Normal);
 			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
 			this.groupBox2.ForeColor = System.Drawing.Color.RoyalBlue;
 			this.groupBox2.Location = new System.Drawing.Point(0, 0);
@@ -523,29 +523,29 @@ namespace CAWSAnyWhereServer
 			this.button_Next.Text = ">>";
 			this.button_Next.Click += new System.EventHandler(this.button_Next_Click);
 			// 
-			// button_Befoe
+			// button_Before
 			// 
-			this.button_Befoe.Font = new System.Drawing.Font("宋体", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
-			this.button_Befoe.ForeColor = System.Drawing.Color.Black;
-			this.button_Befoe.Location = new System.Drawing.Point(152, 19);
-			this.button_Befoe.Name = "button_Befoe";
-			this.button_Befoe.Size = new System.Drawing.Size(24, 16);
-			this.button_Befoe.TabIndex = 30;
-			this.button_Befoe.Text = "<<";
-			this.button_Befoe.Click += new System.EventHandler(this.button_Befoe_Click);
+			this.button_Before.Font = new System.Drawing.Font("宋体", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.button_Before.ForeColor = System.Drawing.Color.Black;
+			this.button_Before.Location = new System.Drawing.Point(152, 19);
+			this.button_Before.Name = "button_Before";
+			this.button_Before.Size = new System.Drawing.Size(24, 16);
+			this.button_Before.TabIndex = 30;
+			this.button_Before.Text = "<<";
+			this.button_Before.Click += new System.EventHandler(this.button_Before_Click);
 			// 
-			// checkBoxRotate
+			// radioButton_Normal
 			// 
-			this.checkBoxRotate.Checked = true;
-			this.checkBoxRotate.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.checkBoxRotate.ForeColor = System.Drawing.Color.Black;
-			this.checkBoxRotate.Location = new System.Drawing.Point(451, 16);
-			this.checkBoxRotate.Name = "checkBoxRotate";
-			this.checkBoxRotate.Size = new System.Drawing.Size(112, 24);
-			this.checkBoxRotate.TabIndex = 40;
-			this.checkBoxRotate.TabStop = true;
-			this.checkBoxRotate.Text = "定位到初始状态";
-			this.checkBoxRotate.CheckedChanged += new System.EventHandler(this.checkBoxRotate_CheckedChanged);
+			this.radioButton_Normal.Checked = true;
+			this.radioButton_Normal.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.radioButton_Normal.ForeColor = System.Drawing.Color.Black;
+			this.radioButton_Normal.Location = new System.Drawing.Point(451, 16);
+			this.radioButton_Normal.Name = "radioButton_Normal";
+			this.radioButton_Normal.Size = new System.Drawing.Size(112, 24);
+			this.radioButton_Normal.TabIndex = 40;
+			this.radioButton_Normal.TabStop = true;
+			this.radioButton_Normal.Text = "定位到初始状态";
+			this.radioButton_Normal.CheckedChanged += new System.EventHandler(this.radioButton_Normal_CheckedChanged);
 			// 
 			// groupBox3
 			// 
@@ -685,7 +685,7 @@ namespace CAWSAnyWhereServer
 			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Text = "全站湿度曲面分析 - [CAWSAnyWhere Apply]";
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.FormAllHumidity_Closing);
-			this.Load += new System.EventHandler(this.FormAllTemperature_Load);
+			this.Load += new System.EventHandler(this.FormAllHumidity_Load);
 			this.groupBox4.ResumeLayout(false);
 			this.groupBox5.ResumeLayout(false);
 			this.groupBox1.ResumeLayout(false);
@@ -701,9 +701,9 @@ namespace CAWSAnyWhereServer
 
 		
 
-		private void checkBoxRotate_CheckedChanged(object sender, System.EventArgs e)
+		private void radioButton_Normal_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(checkBoxRotate.Checked)
+			if(radioButton_Normal.Checked)
 			{
 				tChart1.Aspect.Orthogonal = true;
 			}
@@ -722,7 +722,7 @@ namespace CAWSAnyWhereServer
 			this.label_Status.Text = (bSuccess==true) ? "绘制完成" : "您要统计的湿度数据不存在!";
 		}
 
-		private void DrawAllTemperature()
+		private void DrawAllHumidity()
 		{
 			bool bSuccess = true;
 			System.IO.StringReader stringReader = null;
@@ -972,7 +972,7 @@ namespace CAWSAnyWhereServer
 			}
 		}
 
-		private void FormAllTemperature_Load(object sender, System.EventArgs e){
+		private void FormAllHumidity_Load(object sender, System.EventArgs e){
 			DateTime Now =DateTime.Now;
 			Now= new DateTime(Now.Year,Now.Month,Now.Day,Now.Hour,0,0,0);
 			dtp_sd.Value =Now;
@@ -1061,7 +1061,7 @@ namespace CAWSAnyWhereServer
 		// 绘图在窗体线程上进行, 界面控件只由窗体线程读写
 		private void DrawOnFormThread()
 		{
-			this.Invoke(new MethodInvoker(DrawAllTemperature));
+			this.Invoke(new MethodInvoker(DrawAllHumidity));
 		}
 
 		private void RunTheThread()
@@ -1087,7 +1087,7 @@ namespace CAWSAnyWhereServer
 			
 				tChart1.Aspect.Orthogonal = false;
 				this.rotate1.Active = true;
-				this.checkBoxRotate.Checked = false;
+				this.radioButton_Normal.Checked = false;
 				tChart1.Aspect.Rotation = 270;
 				tChart1.Aspect.Zoom = 100;
 				tChart1.Aspect.Elevation = 360;
@@ -1104,7 +1104,7 @@ namespace CAWSAnyWhereServer
 			
 				tChart1.Aspect.Orthogonal = false;
 				this.rotate1.Active = true;
-				this.checkBoxRotate.Checked = false;
+				this.radioButton_Normal.Checked = false;
 				tChart1.Aspect.Rotation = 360;
 				tChart1.Aspect.Zoom = 100;
 				tChart1.Aspect.Elevation = 360;
@@ -1119,7 +1119,7 @@ namespace CAWSAnyWhereServer
 				
 				tChart1.Aspect.Orthogonal = false;
 				this.rotate1.Active = true;
-				this.checkBoxRotate.Checked = false;
+				this.radioButton_Normal.Checked = false;
 				tChart1.Aspect.Rotation = 360;
 				tChart1.Aspect.Zoom = 100;
 				tChart1.Aspect.Elevation = 270;
@@ -1170,7 +1170,7 @@ namespace CAWSAnyWhereServer
 			}
 		}
 
-		private void button_Befoe_Click(object sender, System.EventArgs e)
+		private void button_Before_Click(object sender, System.EventArgs e)
 		{
 			dt = dt.AddDays(-1);
 			this.dtp_sd.Value = dt;

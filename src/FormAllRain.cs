@@ -42,7 +42,7 @@ namespace CAWSAnyWhereServer
 		private System.Windows.Forms.CheckBox checkBox_Wall;
 		private int iHour;
 		private System.Windows.Forms.Button button_Next;
-		private System.Windows.Forms.Button button_Befoe;
+		private System.Windows.Forms.Button button_Before;
 		private System.Windows.Forms.Button button_Ok;
 		private Surface surface1;
 		private Tower tower1;
@@ -79,7 +79,7 @@ namespace CAWSAnyWhereServer
         private System.Windows.Forms.RadioButton radio_12;
         private System.Windows.Forms.RadioButton radio_24;
         private System.Windows.Forms.RadioButton radio_1;
-        private System.Windows.Forms.RadioButton checkBoxRotate;
+        private System.Windows.Forms.RadioButton radioButton_Normal;
         private System.Windows.Forms.RadioButton radio_AnyTime;
         private System.Windows.Forms.ComboBox comboBox_Sty;
 		/// <summary>
@@ -194,8 +194,8 @@ namespace CAWSAnyWhereServer
             this.dtp_sd = new System.Windows.Forms.DateTimePicker();
             this.button1_Temperature = new System.Windows.Forms.Button();
             this.button_Next = new System.Windows.Forms.Button();
-            this.button_Befoe = new System.Windows.Forms.Button();
-            this.checkBoxRotate = new System.Windows.Forms.RadioButton();
+            this.button_Before = new System.Windows.Forms.Button();
+            this.radioButton_Normal = new System.Windows.Forms.RadioButton();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.label24 = new System.Windows.Forms.Label();
             this.txtRainFiveLevel = new System.Windows.Forms.TextBox();
@@ -426,8 +426,8 @@ namespace CAWSAnyWhereServer
             this.groupBox2.Controls.Add(this.dtp_sd);
             this.groupBox2.Controls.Add(this.button1_Temperature);
             this.groupBox2.Controls.Add(this.button_Next);
-            this.groupBox2.Controls.Add(this.button_Befoe);
-            this.groupBox2.Controls.Add(this.checkBoxRotate);
+            this.groupBox2.Controls.Add(this.button_Before);
+            this.groupBox2.Controls.Add(this.radioButton_Normal);
             this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
             this.groupBox2.ForeColor = System.Drawing.Color.RoyalBlue;
             this.groupBox2.Location = new System.Drawing.Point(0, 0);
@@ -574,29 +574,29 @@ namespace CAWSAnyWhereServer
             this.button_Next.Text = ">>";
             this.button_Next.Click += new System.EventHandler(this.button_Next_Click);
             // 
-            // button_Befoe
+            // button_Before
             // 
-            this.button_Befoe.Font = new System.Drawing.Font("宋体", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.button_Befoe.ForeColor = System.Drawing.Color.Black;
-            this.button_Befoe.Location = new System.Drawing.Point(152, 19);
-            this.button_Befoe.Name = "button_Befoe";
-            this.button_Befoe.Size = new System.Drawing.Size(24, 16);
-            this.button_Befoe.TabIndex = 30;
-            this.button_Befoe.Text = "<<";
-            this.button_Befoe.Click += new System.EventHandler(this.button_Befoe_Click);
+            this.button_Before.Font = new System.Drawing.Font("宋体", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.button_Before.ForeColor = System.Drawing.Color.Black;
+            this.button_Before.Location = new System.Drawing.Point(152, 19);
+            this.button_Before.Name = "button_Before";
+            this.button_Before.Size = new System.Drawing.Size(24, 16);
+            this.button_Before.TabIndex = 30;
+            this.button_Before.Text = "<<";
+            this.button_Before.Click += new System.EventHandler(this.button_Before_Click);
             // 
-            // checkBoxRotate
+            // radioButton_Normal
             // 
-            this.checkBoxRotate.Checked = true;
-            this.checkBoxRotate.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.checkBoxRotate.ForeColor = System.Drawing.Color.Black;
-            this.checkBoxRotate.Location = new System.Drawing.Point(556, 16);
-            this.checkBoxRotate.Name = "checkBoxRotate";
-            this.checkBoxRotate.Size = new System.Drawing.Size(71, 24);
-            this.checkBoxRotate.TabIndex = 36;
-            this.checkBoxRotate.TabStop = true;
-            this.checkBoxRotate.Text = "初始状态";
-            this.checkBoxRotate.CheckedChanged += new System.EventHandler(this.checkBoxRotate_CheckedChanged);
+            this.radioButton_Normal.Checked = true;
+            this.radioButton_Normal.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.radioButton_Normal.ForeColor = System.Drawing.Color.Black;
+            this.radioButton_Normal.Location = new System.Drawing.Point(556, 16);
+            this.radioButton_Normal.Name = "radioButton_Normal";
+            this.radioButton_Normal.Size = new System.Drawing.Size(71, 24);
+            this.radioButton_Normal.TabIndex = 36;
+            this.radioButton_Normal.TabStop = true;
+            this.radioButton_Normal.Text = "初始状态";
+            this.radioButton_Normal.CheckedChanged += new System.EventHandler(this.radioButton_Normal_CheckedChanged);
             // 
             // groupBox3
             // 
@@ -877,7 +877,7 @@ namespace CAWSAnyWhereServer
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "全站雨量峰值图分析 - [CAWSAnyWhere Apply]";
             this.Closing += new System.ComponentModel.CancelEventHandler(this.FormAllRain_Closing);
-            this.Load += new System.EventHandler(this.FormAllTemperature_Load);
+            this.Load += new System.EventHandler(this.FormAllRain_Load);
             this.groupBox4.ResumeLayout(false);
             this.groupBox5.ResumeLayout(false);
             this.groupBox1.ResumeLayout(false);
@@ -892,9 +892,9 @@ namespace CAWSAnyWhereServer
 		#endregion
 
 		#region checkBox事件部分
-		private void checkBoxRotate_CheckedChanged(object sender, System.EventArgs e)
+		private void radioButton_Normal_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(checkBoxRotate.Checked)
+			if(radioButton_Normal.Checked)
 			{
 				tChart1.Aspect.Orthogonal=true;
 			}
@@ -909,7 +909,7 @@ namespace CAWSAnyWhereServer
 		/// <summary>
 		/// 绘制某一时刻的全站雨量峰值图
 		/// </summary>
-		private void DrawAllTemperature()
+		private void DrawAllRain()
 		{
 			#region 再次准备绘图
 			if(comboBox_Sty.Text=="曲面图")
@@ -1728,7 +1728,7 @@ namespace CAWSAnyWhereServer
 		}
 		
 		
-		private void FormAllTemperature_Load(object sender, System.EventArgs e)
+		private void FormAllRain_Load(object sender, System.EventArgs e)
 		{
 			DateTime dt0=DateTime.Now;
 			dt0=new DateTime(dt0.Year,dt0.Month,dt0.Day,dt0.Hour,0,0,0);
@@ -1822,7 +1822,7 @@ namespace CAWSAnyWhereServer
 		// 绘图在窗体线程上进行, 界面控件只由窗体线程读写
 		private void DrawOnFormThread()
 		{
-			this.Invoke(new MethodInvoker(DrawAllTemperature));
+			this.Invoke(new MethodInvoker(DrawAllRain));
 		}
 
 		private void RunTheThread()
@@ -1850,7 +1850,7 @@ namespace CAWSAnyWhereServer
 			{
 				tChart1.Aspect.Orthogonal=false;
 				this.rotate1.Active=true;
-				this.checkBoxRotate.Checked =false;
+				this.radioButton_Normal.Checked =false;
 				this.tChart1.Aspect.Rotation =270;
 				this.tChart1.Aspect.Zoom =100;
 				this.tChart1.Aspect.Elevation =360;
@@ -1864,7 +1864,7 @@ namespace CAWSAnyWhereServer
 			{
 				tChart1.Aspect.Orthogonal=false;
 				this.rotate1.Active=true;            
-				this.checkBoxRotate.Checked =false;
+				this.radioButton_Normal.Checked =false;
 				this.tChart1.Aspect.Rotation =360;
 				this.tChart1.Aspect.Zoom =100;
 				this.tChart1.Aspect.Elevation =360;
@@ -1877,7 +1877,7 @@ namespace CAWSAnyWhereServer
 			{
 				tChart1.Aspect.Orthogonal=false;
 				this.rotate1.Active=true;
-				this.checkBoxRotate.Checked =false;
+				this.radioButton_Normal.Checked =false;
 				this.tChart1.Aspect.Rotation =360;
 				this.tChart1.Aspect.Zoom =100;
 				this.tChart1.Aspect.Elevation =270;
@@ -1900,7 +1900,7 @@ namespace CAWSAnyWhereServer
 		#endregion
 
 
-		private void button_Befoe_Click(object sender, System.EventArgs e)
+		private void button_Before_Click(object sender, System.EventArgs e)
 		{
 			dt = dt.AddDays(-1);
 			dtp_sd.Value = dt;

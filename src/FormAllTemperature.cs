@@ -52,7 +52,7 @@ namespace CAWSAnyWhereServer
 		private System.Windows.Forms.CheckBox checkBox_Wall;
 		private int iHour;
 		private System.Windows.Forms.Button button_Next;
-		private System.Windows.Forms.Button button_Befoe;
+		private System.Windows.Forms.Button button_Before;
 		private System.Windows.Forms.Label label8;
 		private System.Windows.Forms.Label label9;
 		private System.Windows.Forms.Button button_Ok;
@@ -70,7 +70,7 @@ namespace CAWSAnyWhereServer
 		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.TextBox textStaName2;
 		private System.Windows.Forms.TextBox textStaName1;
-		private System.Windows.Forms.RadioButton checkBoxRotate;
+		private System.Windows.Forms.RadioButton radioButton_Normal;
 		private XClientsListGroups clg;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Label label_Status;
@@ -145,7 +145,7 @@ namespace CAWSAnyWhereServer
 			this.radioButton_Ce = new System.Windows.Forms.RadioButton();
 			this.radioButton_Fu = new System.Windows.Forms.RadioButton();
 			this.radioButton_Ping = new System.Windows.Forms.RadioButton();
-			this.checkBoxRotate = new System.Windows.Forms.RadioButton();
+			this.radioButton_Normal = new System.Windows.Forms.RadioButton();
 			this.label7 = new System.Windows.Forms.Label();
 			this.comboBox_DataAssi = new System.Windows.Forms.ComboBox();
 			this.button_Ok = new System.Windows.Forms.Button();
@@ -153,7 +153,7 @@ namespace CAWSAnyWhereServer
 			this.dtp_sd = new System.Windows.Forms.DateTimePicker();
 			this.button1_Temperature = new System.Windows.Forms.Button();
 			this.button_Next = new System.Windows.Forms.Button();
-			this.button_Befoe = new System.Windows.Forms.Button();
+			this.button_Before = new System.Windows.Forms.Button();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this.label9 = new System.Windows.Forms.Label();
 			this.label8 = new System.Windows.Forms.Label();
@@ -387,7 +387,7 @@ namespace CAWSAnyWhereServer
 			this.groupBox2.Controls.Add(this.radioButton_Ce);
 			this.groupBox2.Controls.Add(this.radioButton_Fu);
 			this.groupBox2.Controls.Add(this.radioButton_Ping);
-			this.groupBox2.Controls.Add(this.checkBoxRotate);
+			this.groupBox2.Controls.Add(this.radioButton_Normal);
 			this.groupBox2.Controls.Add(this.label7);
 			this.groupBox2.Controls.Add(this.comboBox_DataAssi);
 			this.groupBox2.Controls.Add(this.button_Ok);
@@ -395,7 +395,7 @@ namespace CAWSAnyWhereServer
 			this.groupBox2.Controls.Add(this.dtp_sd);
 			this.groupBox2.Controls.Add(this.button1_Temperature);
 			this.groupBox2.Controls.Add(this.button_Next);
-			this.groupBox2.Controls.Add(this.button_Befoe);
+			this.groupBox2.Controls.Add(this.button_Before);
 			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
 			this.groupBox2.ForeColor = System.Drawing.Color.RoyalBlue;
 			this.groupBox2.Location = new System.Drawing.Point(0, 0);
@@ -463,18 +463,18 @@ namespace CAWSAnyWhereServer
 			this.radioButton_Ping.Text = "平视图";
 			this.radioButton_Ping.CheckedChanged += new System.EventHandler(this.radioButton_Ping_CheckedChanged);
 			// 
-			// checkBoxRotate
+			// radioButton_Normal
 			// 
-			this.checkBoxRotate.Checked = true;
-			this.checkBoxRotate.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.checkBoxRotate.ForeColor = System.Drawing.Color.Black;
-			this.checkBoxRotate.Location = new System.Drawing.Point(464, 16);
-			this.checkBoxRotate.Name = "checkBoxRotate";
-			this.checkBoxRotate.Size = new System.Drawing.Size(112, 24);
-			this.checkBoxRotate.TabIndex = 37;
-			this.checkBoxRotate.TabStop = true;
-			this.checkBoxRotate.Text = "定位到初始状态";
-			this.checkBoxRotate.CheckedChanged += new System.EventHandler(this.checkBoxRotate_CheckedChanged);
+			this.radioButton_Normal.Checked = true;
+			this.radioButton_Normal.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.radioButton_Normal.ForeColor = System.Drawing.Color.Black;
+			this.radioButton_Normal.Location = new System.Drawing.Point(464, 16);
+			this.radioButton_Normal.Name = "radioButton_Normal";
+			this.radioButton_Normal.Size = new System.Drawing.Size(112, 24);
+			this.radioButton_Normal.TabIndex = 37;
+			this.radioButton_Normal.TabStop = true;
+			this.radioButton_Normal.Text = "定位到初始状态";
+			this.radioButton_Normal.CheckedChanged += new System.EventHandler(this.radioButton_Normal_CheckedChanged);
 			// 
 			// label7
 			// 
@@ -557,16 +557,16 @@ namespace CAWSAnyWhereServer
 			this.button_Next.Text = ">>";
 			this.button_Next.Click += new System.EventHandler(this.button_Next_Click);
 			// 
-			// button_Befoe
+			// button_Before
 			// 
-			this.button_Befoe.Font = new System.Drawing.Font("宋体", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
-			this.button_Befoe.ForeColor = System.Drawing.Color.Black;
-			this.button_Befoe.Location = new System.Drawing.Point(152, 19);
-			this.button_Befoe.Name = "button_Befoe";
-			this.button_Befoe.Size = new System.Drawing.Size(24, 16);
-			this.button_Befoe.TabIndex = 30;
-			this.button_Befoe.Text = "<<";
-			this.button_Befoe.Click += new System.EventHandler(this.button_Befoe_Click);
+			this.button_Before.Font = new System.Drawing.Font("宋体", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.button_Before.ForeColor = System.Drawing.Color.Black;
+			this.button_Before.Location = new System.Drawing.Point(152, 19);
+			this.button_Before.Name = "button_Before";
+			this.button_Before.Size = new System.Drawing.Size(24, 16);
+			this.button_Before.TabIndex = 30;
+			this.button_Before.Text = "<<";
+			this.button_Before.Click += new System.EventHandler(this.button_Before_Click);
 			// 
 			// groupBox3
 			// 
@@ -815,9 +815,9 @@ namespace CAWSAnyWhereServer
 		}
 		#endregion
 		
-		private void checkBoxRotate_CheckedChanged(object sender, System.EventArgs e)
+		private void radioButton_Normal_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(checkBoxRotate.Checked==true)
+			if(radioButton_Normal.Checked==true)
 			{
 				tChart1.Aspect.Orthogonal=true;
 			}
@@ -1135,7 +1135,7 @@ namespace CAWSAnyWhereServer
 			{
 				tChart1.Aspect.Orthogonal=false;
 				rotate1.Active=true;
-				checkBoxRotate.Checked=false;
+				radioButton_Normal.Checked=false;
 				tChart1.Aspect.Rotation=270;
 				tChart1.Aspect.Zoom=100;
 				tChart1.Aspect.Elevation=360;
@@ -1148,7 +1148,7 @@ namespace CAWSAnyWhereServer
 			{
 				tChart1.Aspect.Orthogonal=false;
 				rotate1.Active=true;
-				checkBoxRotate.Checked=false;
+				radioButton_Normal.Checked=false;
 				tChart1.Aspect.Rotation=360;
 				tChart1.Aspect.Zoom=100;
 				tChart1.Aspect.Elevation=360;
@@ -1162,7 +1162,7 @@ namespace CAWSAnyWhereServer
 			{
 				tChart1.Aspect.Orthogonal=false;
 				rotate1.Active=true;
-				checkBoxRotate.Checked=false;
+				radioButton_Normal.Checked=false;
 				tChart1.Aspect.Rotation=360;
 				tChart1.Aspect.Zoom=100;
 				tChart1.Aspect.Elevation=270;
@@ -1207,7 +1207,7 @@ namespace CAWSAnyWhereServer
 			}
 		}
 
-		private void button_Befoe_Click(object sender, System.EventArgs e)
+		private void button_Before_Click(object sender, System.EventArgs e)
 		{
 			dt=dt.AddDays(-1);
 			this.dtp_sd.Value=dt;

@@ -789,12 +789,12 @@ namespace CAWSAnyWhereServer
 		{
 			System.DateTime now=System.DateTime.Now;
 			dateTimeEnd.Value=new System.DateTime(now.Year,now.Month,now.Day,20,00,00,00);
-			System.DateTime prviousYear=now.AddYears(-1);
-			prviousYear=prviousYear.AddHours(1);
-			dateTimeStart.Value=prviousYear;
+			System.DateTime previousYear=now.AddYears(-1);
+			previousYear=previousYear.AddHours(1);
+			dateTimeStart.Value=previousYear;
             
 			dtp_sd1.Value=new System.DateTime(now.Year,now.Month,now.Day,20,00,00,00);
-			dtp_sd.Value=prviousYear;
+			dtp_sd.Value=previousYear;
 
 			timer_First.Enabled=true;
 
@@ -1017,7 +1017,7 @@ namespace CAWSAnyWhereServer
             strTimeEnd=dateTimeEnd.Value.ToString();
 			
 
-            m_element=es.GetCustomStatistis( StationIDSql, strItem, strTimeStart, strTimeEnd,strservername,strport,strusername,strpassword,strdataname);
+            m_element=es.GetCustomStatistic( StationIDSql, strItem, strTimeStart, strTimeEnd,strservername,strport,strusername,strpassword,strdataname);
             this.txtAvgItem.Text=m_element[0];
             this.txtMaxItem.Text=m_element[1];
             this.txtMinItem.Text=m_element[2];

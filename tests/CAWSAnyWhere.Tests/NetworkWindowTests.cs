@@ -195,7 +195,7 @@ namespace CAWSAnyWhere.Tests
 				Assert.Equal(T, Ui.Field<DateTime>(form, "dt"));
 				Ui.Field<HScrollBar>(form, "hsbDay").Value = 10;
 				Assert.Equal(new DateTime(2026, 12, 10, 7, 0, 0), picker.Value);
-				Ui.Click(form, "button_Befoe");
+				Ui.Click(form, "button_Before");
 				Assert.Equal(new DateTime(2026, 12, 9, 7, 0, 0), picker.Value);
 				Ui.Click(form, "button_Next");
 				Ui.Click(form, "button_Next");
@@ -225,7 +225,7 @@ namespace CAWSAnyWhere.Tests
 				Assert.Equal(270, chart.Aspect.Elevation);
 				Ui.Field<RadioButton>(form, "radioButton_Ping").Checked = true;   // 平视图
 				Assert.Equal(360, chart.Aspect.Elevation);
-				Ui.Field<RadioButton>(form, "checkBoxRotate").Checked = true;     // 初始状态
+				Ui.Field<RadioButton>(form, "radioButton_Normal").Checked = true;     // 初始状态
 				Assert.True(chart.Aspect.Orthogonal);
 				Ui.Field<CheckBox>(form, "checkBox_Wall").Checked = true;         // 背景墙
 				Assert.False(chart.Chart.Walls.Visible);
