@@ -1,11 +1,6 @@
-#pragma warning disable 108
-
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Data.SqlClient;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 namespace CAWSAnyWhereServer
@@ -174,10 +169,10 @@ namespace CAWSAnyWhereServer
 		{
 			m_strStationID=strID;
 			m_strDate=Convert.ToDateTime(strDateTime).ToShortDateString();
-			m_DateTime=(System.DateTime)Convert.ToDateTime(strDateTime);
-			System.DateTime DateTime_2=Convert.ToDateTime(strDateTime).AddHours(2);
-			System.DateTime DateTime_5=Convert.ToDateTime(strDateTime).AddHours(5);
-			System.DateTime DateTime_11=Convert.ToDateTime(strDateTime).AddHours(11);//12小时雨量
+			m_DateTime=Convert.ToDateTime(strDateTime);
+			System.DateTime DateTime_2=m_DateTime.AddHours(2);
+			System.DateTime DateTime_5=m_DateTime.AddHours(5);
+			System.DateTime DateTime_11=m_DateTime.AddHours(11);//12小时雨量
 			float[] fValue=new float[6];
 			int[] iAvailable=new int[6];
 			if (Connect(strServerName,strPort,strUserName,strPassword,strDatabase))
@@ -316,14 +311,12 @@ namespace CAWSAnyWhereServer
 					//8至8小时雨量
 					try
 					{
-						System.DateTime DateTime_8t=Convert.ToDateTime(m_DateTime.AddDays(-1));
-						string strTime8=DateTime_8t.ToShortDateString()+" 09:00:00";
-						System.DateTime DateTime_8=Convert.ToDateTime(m_DateTime);
-						string strTime88=DateTime_8.ToShortDateString()+" 08:00:00";
+						string strStart8=m_DateTime.AddDays(-1).ToShortDateString()+" 09:00:00";
+						string strEnd8=m_DateTime.ToShortDateString()+" 08:00:00";
 						cmd=new SqlCommand("select 一小时雨量,日期时间 from tabtimedata where 区站号=@id and 日期时间>=@start and 日期时间<=@end",XGlobal.sqlConn);
 						cmd.Parameters.AddWithValue("@id",m_strStationID ?? "");
-						cmd.Parameters.AddWithValue("@start",strTime8);
-						cmd.Parameters.AddWithValue("@end",strTime88);
+						cmd.Parameters.AddWithValue("@start",strStart8);
+						cmd.Parameters.AddWithValue("@end",strEnd8);
 						sdr=cmd.ExecuteReader();
 						while (sdr.Read())
 						{
@@ -357,14 +350,12 @@ namespace CAWSAnyWhereServer
 					//20至20小时雨量
 					try
 					{
-						System.DateTime DateTime_20t=Convert.ToDateTime(m_DateTime);
-						string strTime20=DateTime_20t.ToShortDateString()+" 20:00:00";
-						System.DateTime DateTime_20=Convert.ToDateTime(m_DateTime.AddDays(-1));
-						string strTime20t=DateTime_20.ToShortDateString()+" 21:00:00";
+						string strEnd20=m_DateTime.ToShortDateString()+" 20:00:00";
+						string strStart20=m_DateTime.AddDays(-1).ToShortDateString()+" 21:00:00";
 						cmd=new SqlCommand("select 一小时雨量,日期时间 from tabtimedata where 区站号=@id and 日期时间>=@start and 日期时间<=@end",XGlobal.sqlConn);
 						cmd.Parameters.AddWithValue("@id",m_strStationID ?? "");
-						cmd.Parameters.AddWithValue("@start",strTime20t);
-						cmd.Parameters.AddWithValue("@end",strTime20);
+						cmd.Parameters.AddWithValue("@start",strStart20);
+						cmd.Parameters.AddWithValue("@end",strEnd20);
 						sdr=cmd.ExecuteReader();
 						while (sdr.Read())
 						{
@@ -488,7 +479,7 @@ namespace CAWSAnyWhereServer
 					int iCount=0;
 					int iMaxWV=0;//最多风向在数组中的标记
 					int iSleepVane=0;//静风时数
-					int iVaneZhong=0;
+					int iDirection=0;
 					int iSpeedInst=0;
 					cmd.CommandText="select 瞬时风速,瞬时风向,日期时间 from tabtimedata where 区站号=@id and 日期时间>=@start and 日期时间<=@end";
 					sdr=cmd.ExecuteReader();
@@ -496,12 +487,12 @@ namespace CAWSAnyWhereServer
 					{
 						if(sdr.GetDateTime(2).Minute==0 && sdr.GetDateTime(2).Second==0)
 						{
-							iVaneZhong=Convert.ToInt32(sdr[1]);
+							iDirection=Convert.ToInt32(sdr[1]);
 							iSpeedInst=Convert.ToInt32(sdr[0]);
 							if(iSpeedInst!=0)
 							{
 								iMaxCount=iMaxCount+1;
-								if(iVaneZhong>=349 && iVaneZhong<=360 || iVaneZhong>=0 && iVaneZhong<=11)
+								if(iDirection>=349 && iDirection<=360 || iDirection>=0 && iDirection<=11)
 								{
 									iVane[0]=iVane[0]+1;
 								}
@@ -509,9 +500,9 @@ namespace CAWSAnyWhereServer
 								{
 									for (int i=1;i<16;i++)
 									{
-										if(iVaneZhong>=iVaneStandard[i]+1 && iVaneZhong<=iVaneStandard[i+1])
+										if(iDirection>=iVaneStandard[i]+1 && iDirection<=iVaneStandard[i+1])
 										{
-											{iVane[i]=iVane[i]+1;}
+											iVane[i]=iVane[i]+1;
 										}
 									}
 								}
@@ -535,12 +526,12 @@ namespace CAWSAnyWhereServer
 						
 						}
 						//给最多风向赋值
-						string[] sValue={"N","NNE","NE","ENE","E","ESE","SE","SSE","S","SSW","SW","WSW","W","WNW","NW","NNW"};
+						string[] strVaneNames={"N","NNE","NE","ENE","E","ESE","SE","SSE","S","SSW","SW","WSW","W","WNW","NW","NNW"};
 						for(int i=0;i<16;i++)
 						{
 							if(i==iMaxWV)
 							{
-								m_Element[6].ElementValue=sValue[iMaxWV];
+								m_Element[6].ElementValue=strVaneNames[iMaxWV];
 								m_Element[7].ElementValue=Convert.ToString(iVane[i]);
 							}
 						}
@@ -584,56 +575,56 @@ namespace CAWSAnyWhereServer
 				//平均气温
 				try
 				{
-					string strDateTime1 = "";
+					string strTimeParams = "";
 					for(int i=0;i<23;i++)
 					{
-						strDateTime1=strDateTime1+"@t"+i+",";
+						strTimeParams=strTimeParams+"@t"+i+",";
 					}
-					strDateTime1=strDateTime1+"@t23";
-					cmd=new SqlCommand("select 空气温度,最高气温,最低气温,最高气温出现时间,最低气温出现时间,日期时间 from tabtimedata where 区站号=@id and 日期时间 in ("+strDateTime1+")",XGlobal.sqlConn);
+					strTimeParams=strTimeParams+"@t23";
+					cmd=new SqlCommand("select 空气温度,最高气温,最低气温,最高气温出现时间,最低气温出现时间,日期时间 from tabtimedata where 区站号=@id and 日期时间 in ("+strTimeParams+")",XGlobal.sqlConn);
 					cmd.Parameters.AddWithValue("@id",m_strStationID ?? "");
 					for(int i=0;i<24;i++)
 					{
 						cmd.Parameters.AddWithValue("@t"+i,m_DateTime.AddHours(i));
 					}
 					sdr=cmd.ExecuteReader();
-					int i1=0;
-					int i2=0;
-					int i3=0;
+					int iCount=0;
+					int iMaxCount=0;
+					int iMinCount=0;
 					float[] fTemperature={0,-500,500};//0位置用来保存空气温度的,1用来保存最高温度,2用来保存最低温度
 					string[] strTemperature=new string[2];
 					string[] strTDate=new string[2];
 
 					while(sdr.Read())
 					{
-						i1=i1+1;
+						iCount=iCount+1;
 						fTemperature[0]=fTemperature[0]+Convert.ToSingle(sdr[0]);
 						if (Convert.ToSingle(sdr[1])>fTemperature[1])
 						{
-							i2=i2+1;
+							iMaxCount=iMaxCount+1;
 							fTemperature[1]=Convert.ToSingle(sdr[1]);
 							strTemperature[0]=Convert.ToString(sdr[3]);
 							strTDate[0]=Convert.ToString(sdr[5]);
 						}
 						if(Convert.ToSingle(sdr[2])<fTemperature[2])
 						{
-							i3=i3+1;
+							iMinCount=iMinCount+1;
 							fTemperature[2]=Convert.ToSingle(sdr[2]);
 							strTemperature[1]=Convert.ToString(sdr[4]);
 							strTDate[1]=Convert.ToString(sdr[5]);
 						}
 					}
-					if(i1>0)
+					if(iCount>0)
 					{
-						m_Element[14].ElementValue=RemovePoint(((float)(fTemperature[0]/i1/10)).ToString());//平均气温
+						m_Element[14].ElementValue=RemovePoint((fTemperature[0]/iCount/10).ToString());//平均气温
 					}	
 					else
 					{
 						m_Element[14].ElementValue="－";
 					}
-					if(i2>0)
+					if(iMaxCount>0)
 					{
-						m_Element[15].ElementValue=((float)fTemperature[1]/10f).ToString();
+						m_Element[15].ElementValue=(fTemperature[1]/10f).ToString();
 						m_Element[16].ElementValue=string.Format("{0:yyyy-MM-dd}",Convert.ToDateTime(strTDate[0]).ToShortDateString())+" "+strTemperature[0];
 					}
 					else
@@ -641,9 +632,9 @@ namespace CAWSAnyWhereServer
 						m_Element[15].ElementValue="－";
 						m_Element[16].ElementValue="－";
 					}
-					if(i3>0)
+					if(iMinCount>0)
 					{
-						m_Element[17].ElementValue=((float)fTemperature[2]/10f).ToString();
+						m_Element[17].ElementValue=(fTemperature[2]/10f).ToString();
 						m_Element[18].ElementValue=string.Format("{0:yyyy-MM-dd}",Convert.ToDateTime(strTDate[1]).ToShortDateString())+" "+strTemperature[1];
 					}
 					else
@@ -679,20 +670,20 @@ namespace CAWSAnyWhereServer
 				//最小湿度
 				try
 				{
-					string strDateTime1 = "";
+					string strTimeParams = "";
 					for(int i=0;i<23;i++)
 					{
-						strDateTime1=strDateTime1+"@t"+i+",";
+						strTimeParams=strTimeParams+"@t"+i+",";
 					}
-					strDateTime1=strDateTime1+"@t23";
-					cmd=new SqlCommand("select 最小湿度,最小湿度出现时间,日期时间 from tabtimedata where 区站号=@id and 日期时间 in ("+strDateTime1+")",XGlobal.sqlConn);
+					strTimeParams=strTimeParams+"@t23";
+					cmd=new SqlCommand("select 最小湿度,最小湿度出现时间,日期时间 from tabtimedata where 区站号=@id and 日期时间 in ("+strTimeParams+")",XGlobal.sqlConn);
 					cmd.Parameters.AddWithValue("@id",m_strStationID ?? "");
 					for(int i=0;i<24;i++)
 					{
 						cmd.Parameters.AddWithValue("@t"+i,m_DateTime.AddHours(i));
 					}
 					sdr=cmd.ExecuteReader();
-					int i1=0;
+					int iCount=0;
 					float fHumidity=100;
 					string strHumidity="";
 					string HDate="－";
@@ -702,7 +693,7 @@ namespace CAWSAnyWhereServer
 						{
 							if(Convert.ToSingle(sdr[0])<=fHumidity && Convert.ToSingle(sdr[0])>=0)
 							{
-								i1=i1+1;
+								iCount=iCount+1;
 								fHumidity=Convert.ToSingle(sdr[0]);
 								strHumidity=Convert.ToString(sdr[1]);
 								HDate=Convert.ToString(sdr[2]);
@@ -710,9 +701,9 @@ namespace CAWSAnyWhereServer
 						}
 						catch{}
 					}
-					if(i1>0)
+					if(iCount>0)
 					{
-						m_Element[19].ElementValue=((float)fHumidity).ToString();
+						m_Element[19].ElementValue=fHumidity.ToString();
 						m_Element[20].ElementValue=string.Format("{0:yyyy-MM-dd}",Convert.ToDateTime(HDate).ToShortDateString())+" "+strHumidity;
 					}
 					else
@@ -743,27 +734,27 @@ namespace CAWSAnyWhereServer
 			m_strDate=Convert.ToDateTime(strDateTime).ToShortDateString();
 			m_DateTime=Convert.ToDateTime(strDateTime);
 			System.DateTime now=Convert.ToDateTime(strNow);
-			int now1=0;
+			int iNowPressure=0;
 			if(Connect(strServerName,strPort,strUserName,strPassword,strDatabase))
 			{
 				//最大气压
 				try
 				{
-					string strDateTime1 = "";
+					string strTimeParams = "";
 					for(int i=0;i<23;i++)
 					{
-						strDateTime1=strDateTime1+"@t"+i+",";
+						strTimeParams=strTimeParams+"@t"+i+",";
 					}
-					strDateTime1=strDateTime1+"@t23";
-					cmd=new SqlCommand("select 最高气压,最低气压,最高气压出现时间,最低气压出现时间,日期时间 from tabTimeData where 区站号=@id and 日期时间 in ("+strDateTime1+")",XGlobal.sqlConn);
+					strTimeParams=strTimeParams+"@t23";
+					cmd=new SqlCommand("select 最高气压,最低气压,最高气压出现时间,最低气压出现时间,日期时间 from tabTimeData where 区站号=@id and 日期时间 in ("+strTimeParams+")",XGlobal.sqlConn);
 					cmd.Parameters.AddWithValue("@id",m_strStationID ?? "");
 					for(int i=0;i<24;i++)
 					{
 						cmd.Parameters.AddWithValue("@t"+i,m_DateTime.AddHours(i));
 					}
 					sdr=cmd.ExecuteReader();
-					int i2=0;
-					int i3=0;
+					int iMaxCount=0;
+					int iMinCount=0;
 					float[] fPressure={-1,11000};
 					string[] strPTime=new string[2];
 					string[] strPDate=new string[2];
@@ -771,22 +762,22 @@ namespace CAWSAnyWhereServer
 					{
 						if(Convert.ToSingle(sdr[0])>fPressure[0])
 						{
-							i2=i2+1;
+							iMaxCount=iMaxCount+1;
 							fPressure[0]=Convert.ToSingle(sdr[0]);
 							strPTime[0]=Convert.ToString(sdr[2]);
 							strPDate[0]=Convert.ToString(sdr[4]);
 						}
 						if(Convert.ToSingle(sdr[1])<fPressure[1])
 						{
-							i3=i3+1;
+							iMinCount=iMinCount+1;
 							fPressure[1]=Convert.ToSingle(sdr[1]);
 							strPTime[1]=Convert.ToString(sdr[3]);
 							strPDate[1]=Convert.ToString(sdr[4]);
 						}
 					}
-					if(i2>0)
+					if(iMaxCount>0)
 					{
-						m_Element[21].ElementValue=RemovePoint(((float)(fPressure[0]/10f)).ToString());
+						m_Element[21].ElementValue=RemovePoint((fPressure[0]/10f).ToString());
 						m_Element[22].ElementValue=string.Format("{0:yyyy-MM-dd}",Convert.ToDateTime(strPDate[0]).ToShortDateString())+" "+strPTime[0];
 					}
 					else
@@ -794,9 +785,9 @@ namespace CAWSAnyWhereServer
 						m_Element[21].ElementValue="－";
 						m_Element[22].ElementValue="－";
 					}
-					if(i3>0)
+					if(iMinCount>0)
 					{
-						m_Element[23].ElementValue=RemovePoint(((float)(fPressure[1]/10f)).ToString());
+						m_Element[23].ElementValue=RemovePoint((fPressure[1]/10f).ToString());
 						m_Element[24].ElementValue=string.Format("{0:yyyy-MM-dd}",Convert.ToDateTime(strPDate[1]).ToShortDateString())+" "+strPTime[1];
 					}
 					else
@@ -813,22 +804,22 @@ namespace CAWSAnyWhereServer
 					sdr=cmd.ExecuteReader();
 					if(sdr.Read())
 					{
-						now1=Convert.ToInt32(sdr[0]);
+						iNowPressure=Convert.ToInt32(sdr[0]);
 					}
 					else
-						now1=-10000;
+						iNowPressure=-10000;
 					if (sdr!=null)
 					{
 						sdr.Close();
 					}
-					if (now1!=-10000)
+					if (iNowPressure!=-10000)
 					{
 						cmd.CommandText="select 本站气压 from tabtimedata where 区站号=@id and 日期时间=@now";
 						cmd.Parameters["@now"].Value=now.AddHours(-2);
 						sdr=cmd.ExecuteReader();
 						if(sdr.Read())
 						{
-							m_Element[25].ElementValue=RemovePoint(((float)(Convert.ToSingle(now1/10f)-Convert.ToSingle(sdr[0])/10)).ToString());
+							m_Element[25].ElementValue=RemovePoint((iNowPressure/10f-Convert.ToSingle(sdr[0])/10).ToString());
 						}
 						else
 							m_Element[25].ElementValue="－";
@@ -842,7 +833,7 @@ namespace CAWSAnyWhereServer
 						sdr=cmd.ExecuteReader();
 						if (sdr.Read())
 						{
-							m_Element[26].ElementValue=RemovePoint(((float)(Convert.ToSingle(now1/10f)-Convert.ToSingle(sdr[0])/10)).ToString());
+							m_Element[26].ElementValue=RemovePoint((iNowPressure/10f-Convert.ToSingle(sdr[0])/10).ToString());
 						}
 						else
 							m_Element[26].ElementValue="－";
@@ -998,7 +989,7 @@ namespace CAWSAnyWhereServer
 						}
 						else
 						{
-							strReturn[0]=Convert.ToString(RemovePoint(Convert.ToString(fValueHistory[0]/iCountHistory/10)));
+							strReturn[0]=RemovePoint(Convert.ToString(fValueHistory[0]/iCountHistory/10));
 							strReturn[3]=Convert.ToString(fValueHistory[0]/10);
 						}
 					}
@@ -1047,10 +1038,9 @@ namespace CAWSAnyWhereServer
 			}
 			return strReturn;
 		}
-		public string RemovePoint(string tempStr1)
+		public string RemovePoint(string strValue)
 		{
-			string strDis=tempStr1;
-			string[] strPrefix=strDis.Split('.');//根据"."分割数据
+			string[] strPrefix=strValue.Split('.');//根据"."分割数据
 			string strTempdecimal="";//用来保存处理之后的数据
 			if (strPrefix.Length>1)//strPrefix[1]不空
 			{
@@ -1165,7 +1155,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[0]!=0)
 					{
-                        m_AllElement[0].ElementValue=RemovePoint(Convert.ToSingle(fMaxValue/10f).ToString());
+                        m_AllElement[0].ElementValue=RemovePoint((fMaxValue/10f).ToString());
 						m_AllElement[1].ElementValue=strMaxCountStation.Substring(0,strMaxCountStation.Length-1);
 					}
 					else
@@ -1175,7 +1165,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[1]!=0)
 					{
-                        m_AllElement[2].ElementValue=RemovePoint(Convert.ToSingle(fMinValue/10f).ToString());
+                        m_AllElement[2].ElementValue=RemovePoint((fMinValue/10f).ToString());
 						m_AllElement[3].ElementValue=strMinCountStation.Substring(0,strMinCountStation.Length-1);
 					}
 					else
@@ -1346,7 +1336,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[0]!=0)
 					{
-                        m_AllElement[6].ElementValue=RemovePoint(Convert.ToSingle(fMaxValue/10f).ToString());
+                        m_AllElement[6].ElementValue=RemovePoint((fMaxValue/10f).ToString());
 						m_AllElement[7].ElementValue=strMaxCountStation.Substring(0,strMaxCountStation.Length-1);
 					}
 					else
@@ -1356,7 +1346,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[1]!=0)
 					{                       
-						m_AllElement[8].ElementValue=RemovePoint(Convert.ToSingle(fMinValue/10f).ToString());
+						m_AllElement[8].ElementValue=RemovePoint((fMinValue/10f).ToString());
 						m_AllElement[9].ElementValue=strMinCountStation.Substring(0,strMinCountStation.Length-1);
 					}
 					else
@@ -1413,7 +1403,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[0]!=0)
 					{
-                        m_AllElement[10].ElementValue=RemovePoint(Convert.ToSingle(iMaxValue/10f).ToString());
+                        m_AllElement[10].ElementValue=RemovePoint((iMaxValue/10f).ToString());
 						m_AllElement[11].ElementValue=strMaxCountStation.Substring(0,strMaxCountStation.Length-1);
 					}
 					else
@@ -1467,7 +1457,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[0]!=0)
 					{
-                        m_AllElement[12].ElementValue=RemovePoint(Convert.ToSingle(iMaxValue/10f).ToString());
+                        m_AllElement[12].ElementValue=RemovePoint((iMaxValue/10f).ToString());
 						m_AllElement[13].ElementValue=strMaxCountStation.Substring(0,strMaxCountStation.Length-1);
 					}
 					else
@@ -1521,7 +1511,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[0]!=0)
 					{
-                        m_AllElement[14].ElementValue=RemovePoint(Convert.ToSingle(iMaxValue/10f).ToString());
+                        m_AllElement[14].ElementValue=RemovePoint((iMaxValue/10f).ToString());
 						m_AllElement[15].ElementValue=strMaxCountStation.Substring(0,strMaxCountStation.Length-1);
 					}
 					else
@@ -1544,13 +1534,9 @@ namespace CAWSAnyWhereServer
 		public string[] GetAllStationsRainLevelStatistic(int[] iLevel,DateTime dt,string strServerName,string strPort,string strUserName,string strPassword,string strDatabase,string strIDSum)
 		{
 			string[] strReturn=new string[6]{"","","","","",""};
-			int[] m_Count=new int[6];
-			int m_iCount=0;
-			string strArray=",";
-			char[] chArray= strArray.ToCharArray();
-			string[] strMore=null;
-			strMore = strIDSum.Split(chArray);
-			int i=strMore.Length;
+			int[] iLevelCount=new int[6];
+			int iCount=0;
+			int iStationCount=strIDSum.Split(',').Length;
 			if (Connect(strServerName,strPort,strUserName,strPassword,strDatabase))
 			{
 				try
@@ -1569,8 +1555,8 @@ namespace CAWSAnyWhereServer
 							{
 								if(sdr.GetInt32(1)>=iLevel[j]+1 && sdr.GetInt32(1)<=iLevel[j+1])
 								{
-									m_Count[j]=m_Count[j]+1;
-									m_iCount+=1;
+									iLevelCount[j]=iLevelCount[j]+1;
+									iCount+=1;
 									break;
 								}
 							}
@@ -1580,18 +1566,18 @@ namespace CAWSAnyWhereServer
 					{
 						sdr.Close();
 					}
-					if(m_iCount>0)
+					if(iCount>0)
 					{
 						for(int k=0;k<=5;k++)
 						{
-							strReturn[k]=m_Count[k].ToString()+"/"+Convert.ToString(i)+","+RemovePoint(Convert.ToString(Convert.ToSingle(m_Count[k]*100)/i))+"%";
+							strReturn[k]=iLevelCount[k].ToString()+"/"+Convert.ToString(iStationCount)+","+RemovePoint(Convert.ToString(Convert.ToSingle(iLevelCount[k]*100)/iStationCount))+"%";
 						}
 					}
 					else
 					{
 						for(int k=0;k<=5;k++)
 						{
-							strReturn[k]="0/"+Convert.ToString(i)+","+"0%";
+							strReturn[k]="0/"+Convert.ToString(iStationCount)+","+"0%";
 						}
 					}
 				}
@@ -1602,8 +1588,8 @@ namespace CAWSAnyWhereServer
 		public string[] GetAllStationsWindLevelStatistic(int[] iLevel,string strStartDateTime,string strEndDateTime,string strServerName,string strPort,string strUserName,string strPassword,string strDatabase)
 		{
 			string[] strReturn=new string[13]{"","","","","","","","","","","","","",};
-			int[] m_Count=new int[13];
-			int m_iCount=0;
+			int[] iLevelCount=new int[13];
+			int iCount=0;
 			if (Connect(strServerName,strPort,strUserName,strPassword,strDatabase))
 			{
 				try
@@ -1612,18 +1598,18 @@ namespace CAWSAnyWhereServer
 					cmd.Parameters.AddWithValue("@start",strStartDateTime ?? "");
 					cmd.Parameters.AddWithValue("@end",strEndDateTime ?? "");
 					SqlDataReader sdr=cmd.ExecuteReader();
-					string[] strcount = new string[13]{"","","","","","","","","","","","","",};
+					string[] strLastStation = new string[13]{"","","","","","","","","","","","","",};
 					while(sdr.Read())
 					{
 						if(sdr[0].ToString().Length>0 && sdr[1].ToString().Length>0)
 						{
 							for(int k=0;k<=12;k++)
 							{
-								if(sdr.GetInt32(1)>=iLevel[k]+1 && sdr.GetInt32(1)<=iLevel[k+1] && strcount[k]!=sdr[0].ToString())
+								if(sdr.GetInt32(1)>=iLevel[k]+1 && sdr.GetInt32(1)<=iLevel[k+1] && strLastStation[k]!=sdr[0].ToString())
 								{
-									m_Count[k]+=1;
-									m_iCount+=1;
-									strcount[k]=sdr[0].ToString();
+									iLevelCount[k]+=1;
+									iCount+=1;
+									strLastStation[k]=sdr[0].ToString();
 									break;
 								}
 							}
@@ -1633,7 +1619,7 @@ namespace CAWSAnyWhereServer
 					{
 						sdr.Close();
 					}
-					if(m_iCount==0)
+					if(iCount==0)
 					{
 						for(int k=0;k<=12;k++)
 						{
@@ -1644,7 +1630,7 @@ namespace CAWSAnyWhereServer
 					{
 						for(int k=0;k<=12;k++)
 						{
-							strReturn[k]=m_Count[k].ToString()+"-"+m_Count[k]*100/m_iCount+"%";
+							strReturn[k]=iLevelCount[k].ToString()+"-"+iLevelCount[k]*100/iCount+"%";
 						}
 					}
 				}
@@ -1685,7 +1671,7 @@ namespace CAWSAnyWhereServer
 					}
 					if (iAvailable[0]!=0)
 					{
-						m_AllElement[16].ElementValue=RemovePoint(Convert.ToSingle(iMaxValue/10f).ToString());
+						m_AllElement[16].ElementValue=RemovePoint((iMaxValue/10f).ToString());
 						m_AllElement[17].ElementValue=strMaxCountStation.Substring(0,strMaxCountStation.Length-1);
 					}
 					else
