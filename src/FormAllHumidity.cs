@@ -719,7 +719,7 @@ namespace CAWSAnyWhereServer
 
 			this.button_Ok.Enabled = true;
 			this.progressBar1.Visible = false;
-			this.label_Status.Text = (bSuccess==true) ? "绘制完成" : "您要统计的湿度数据不存在!";
+			this.label_Status.Text = bSuccess ? "绘制完成" : "您要统计的湿度数据不存在!";
 		}
 
 		private void DrawAllHumidity()
@@ -785,9 +785,7 @@ namespace CAWSAnyWhereServer
 					{
 						TempOpernElement.TempOpernX = System.Convert.ToInt32(tempstr.Substring(0,tempstr.IndexOf(" ")));
 						TempOpernElement.TempOpernY = System.Convert.ToInt32(tempstr.Substring(tempstr.IndexOf(" ")+1));
-						int iOpernX=TempOpernElement.TempOpernX;
-						int iOpernY=TempOpernElement.TempOpernY;
-						TempOpernElement.TempOpernValue = new float[iOpernY,iOpernX];
+						TempOpernElement.TempOpernValue = new float[TempOpernElement.TempOpernY,TempOpernElement.TempOpernX];
 					}
 					else if(i ==2)
 					{
@@ -826,8 +824,7 @@ namespace CAWSAnyWhereServer
 								tempsubstr = temp.Substring(0,iCount);
 							}
 
-							double di = System.Convert.ToDouble(tempsubstr);
-							TempOpernElement.TempOpernValue[i-5,j-1] = (float)di;
+							TempOpernElement.TempOpernValue[i-5,j-1] = (float)System.Convert.ToDouble(tempsubstr);
 							temp = temp.Substring(temp.IndexOf(" ")+1);
 						}
 					}
@@ -852,7 +849,7 @@ namespace CAWSAnyWhereServer
 					{
 						if (bThreadAbort)
 							break;
-						tChart1.Axes.Bottom.Labels.Items.Add((double)xAxis,xAxis*resolution+"km");
+						tChart1.Axes.Bottom.Labels.Items.Add(xAxis,xAxis*resolution+"km");
 					}
 					
 
@@ -864,7 +861,7 @@ namespace CAWSAnyWhereServer
 					{
 						if (bThreadAbort)
 							break;
-						tChart1.Axes.Depth.Labels.Items.Add((double)xAxis,xAxis*resolution+"km");
+						tChart1.Axes.Depth.Labels.Items.Add(xAxis,xAxis*resolution+"km");
 					}
 					
 					
@@ -891,8 +888,8 @@ namespace CAWSAnyWhereServer
 						{
 							if (bThreadAbort)
 								break;
-							float iCurValue = TempOpernElement.TempOpernValue[iYIndex,iXIndex];
-							surface1.Add(iXIndex,iCurValue,iYIndex);
+							float fCurValue = TempOpernElement.TempOpernValue[iYIndex,iXIndex];
+							surface1.Add(iXIndex,fCurValue,iYIndex);
 						}
 					}
 					surface1.EndUpdate();
@@ -977,9 +974,9 @@ namespace CAWSAnyWhereServer
 			Now= new DateTime(Now.Year,Now.Month,Now.Day,Now.Hour,0,0,0);
 			dtp_sd.Value =Now;
 			dateTimeEnd.Value=new DateTime(Now.Year,Now.Month,Now.Day,20,0,0,0);
-			DateTime TSD= Now.AddMonths(-1);
-			TSD = TSD.AddHours(1);
-			dateTimeStart.Value=TSD;
+			DateTime dtStart= Now.AddMonths(-1);
+			dtStart = dtStart.AddHours(1);
+			dateTimeStart.Value=dtStart;
 			tChart1.Chart.Header.Text=   "全站湿度曲面分析";
 			dt = Now;
 			this.iHour=dt.Hour;

@@ -1076,7 +1076,6 @@ namespace CAWSAnyWhereServer
 					label_Status.Text="绘制进行中.....";
 					progressBar1.Value=2;
 					string sTemp=sr.ReadLine();
-					int iRowCount=0,iColCount=0;
 					while(sTemp!=null)
 					{
 						string sLine=sTemp.Trim();
@@ -1089,8 +1088,7 @@ namespace CAWSAnyWhereServer
 						{
 							TempOpernElement.TempOpernX=Convert.ToInt32(sLine.Substring(0,sLine.IndexOf(" ")));
 							TempOpernElement.TempOpernY=Convert.ToInt32(sLine.Substring(sLine.IndexOf(" ")+1));
-							iColCount=TempOpernElement.TempOpernX;iRowCount=TempOpernElement.TempOpernY;
-							TempOpernElement.TempOpernValue=new float[iRowCount,iColCount];
+							TempOpernElement.TempOpernValue=new float[TempOpernElement.TempOpernY,TempOpernElement.TempOpernX];
 						}
 						else if(i==2)
 						{
@@ -1123,8 +1121,7 @@ namespace CAWSAnyWhereServer
 									sValue=SSTemp.Substring(0,iIndex);
 								}
 										   
-								double dValue=Convert.ToDouble(sValue);
-								TempOpernElement.TempOpernValue[i-5,j-1]=(float)dValue;
+								TempOpernElement.TempOpernValue[i-5,j-1]=(float)Convert.ToDouble(sValue);
 								SSTemp=SSTemp.Substring(SSTemp.IndexOf(" ")+1);
 							}
 						}
@@ -1150,7 +1147,7 @@ namespace CAWSAnyWhereServer
 
 				try
 				{
-					int i=ElementsField.DZXParams.nResolution[3];
+					int resolution=ElementsField.DZXParams.nResolution[3];
 					
 					int step=TempOpernElement.TempOpernX/10;
 					if(step<1)
@@ -1160,7 +1157,7 @@ namespace CAWSAnyWhereServer
 					this.tChart1.Axes.Bottom.Labels.Items.Clear();
 					for(int j=0;j<=TempOpernElement.TempOpernX;j+=step)
 					{
-						this.tChart1.Axes.Bottom.Labels.Items.Add(j,(j*i).ToString()+"km");
+						this.tChart1.Axes.Bottom.Labels.Items.Add(j,(j*resolution).ToString()+"km");
 					}
 					
 					this.tChart1.Axes.Depth.Labels.Items.Clear();
@@ -1172,7 +1169,7 @@ namespace CAWSAnyWhereServer
 					}
 					for(int j=0;j<=TempOpernElement.TempOpernY;j+=step1)
 					{
-						this.tChart1.Axes.Depth.Labels.Items.Add(j,(j*i).ToString()+"km");
+						this.tChart1.Axes.Depth.Labels.Items.Add(j,(j*resolution).ToString()+"km");
 					}
 				}
 				catch
@@ -1196,8 +1193,8 @@ namespace CAWSAnyWhereServer
 						progressBar1.Refresh();
 						for(int j=0;j<iX;j++)
 						{
-							float dValue=TempOpernElement.TempOpernValue[i,j];
-							this.surface1.Add(j,(float)dValue/10,i);
+							float fValue=TempOpernElement.TempOpernValue[i,j];
+							this.surface1.Add(j,fValue/10,i);
 						}
 					}
 				}
@@ -1330,7 +1327,6 @@ namespace CAWSAnyWhereServer
 					label_Status.Text="绘制进行中.....";
 					progressBar1.Value=2;
 					string sTemp=sr.ReadLine();
-					int iRowCount=0,iColCount=0;
 					while(sTemp!=null)
 					{
 						string sLine=sTemp.Trim();
@@ -1343,8 +1339,7 @@ namespace CAWSAnyWhereServer
 						{
 							TempOpernElement.TempOpernX=Convert.ToInt32(sLine.Substring(0,sLine.IndexOf(" ")));
 							TempOpernElement.TempOpernY=Convert.ToInt32(sLine.Substring(sLine.IndexOf(" ")+1));
-							iColCount=TempOpernElement.TempOpernX;iRowCount=TempOpernElement.TempOpernY;
-							TempOpernElement.TempOpernValue=new float[iRowCount,iColCount];
+							TempOpernElement.TempOpernValue=new float[TempOpernElement.TempOpernY,TempOpernElement.TempOpernX];
 						}
 						else if(i==2)
 						{
@@ -1377,8 +1372,7 @@ namespace CAWSAnyWhereServer
 									sValue=SSTemp.Substring(0,iIndex);
 								}
 										   
-								double dValue=Convert.ToDouble(sValue);
-								TempOpernElement.TempOpernValue[i-5,j-1]=(float)dValue;
+								TempOpernElement.TempOpernValue[i-5,j-1]=(float)Convert.ToDouble(sValue);
 								SSTemp=SSTemp.Substring(SSTemp.IndexOf(" ")+1);
 							}
 						}
@@ -1404,7 +1398,7 @@ namespace CAWSAnyWhereServer
 
 				try
 				{
-					int i=ElementsField.DZXParams.nResolution[3];
+					int resolution=ElementsField.DZXParams.nResolution[3];
 					
 					int step=TempOpernElement.TempOpernX/10;
 					if(step<1)
@@ -1414,7 +1408,7 @@ namespace CAWSAnyWhereServer
 					this.tChart1.Axes.Bottom.Labels.Items.Clear();
 					for(int j=0;j<=TempOpernElement.TempOpernX;j+=step)
 					{
-						this.tChart1.Axes.Bottom.Labels.Items.Add(j,(j*i).ToString()+"km");
+						this.tChart1.Axes.Bottom.Labels.Items.Add(j,(j*resolution).ToString()+"km");
 					}
 					
 					this.tChart1.Axes.Depth.Labels.Items.Clear();
@@ -1426,7 +1420,7 @@ namespace CAWSAnyWhereServer
 					}
 					for(int j=0;j<=TempOpernElement.TempOpernY;j+=step1)
 					{
-						this.tChart1.Axes.Depth.Labels.Items.Add(j,(j*i).ToString()+"km");
+						this.tChart1.Axes.Depth.Labels.Items.Add(j,(j*resolution).ToString()+"km");
 					}
 				}
 				catch
@@ -1450,8 +1444,8 @@ namespace CAWSAnyWhereServer
 						progressBar1.Refresh();
 						for(int j=0;j<iX;j++)
 						{
-							float dValue=TempOpernElement.TempOpernValue[i,j];
-							this.tower1.Add(j,(float)dValue/10,i);
+							float fValue=TempOpernElement.TempOpernValue[i,j];
+							this.tower1.Add(j,fValue/10,i);
 
 						}
 					}
@@ -1554,7 +1548,6 @@ namespace CAWSAnyWhereServer
 					label_Status.Text="绘制进行中.....";
 					progressBar1.Value=2;
 					string sTemp=sr.ReadLine();
-					int iRowCount=0,iColCount=0;
 					while(sTemp!=null)
 					{
 						string sLine=sTemp.Trim();
@@ -1567,8 +1560,7 @@ namespace CAWSAnyWhereServer
 						{
 							TempOpernElement.TempOpernX=Convert.ToInt32(sLine.Substring(0,sLine.IndexOf(" ")));
 							TempOpernElement.TempOpernY=Convert.ToInt32(sLine.Substring(sLine.IndexOf(" ")+1));
-							iColCount=TempOpernElement.TempOpernX;iRowCount=TempOpernElement.TempOpernY;
-							TempOpernElement.TempOpernValue=new float[iRowCount,iColCount];
+							TempOpernElement.TempOpernValue=new float[TempOpernElement.TempOpernY,TempOpernElement.TempOpernX];
 						}
 						else if(i==2)
 						{
@@ -1601,8 +1593,7 @@ namespace CAWSAnyWhereServer
 									sValue=SSTemp.Substring(0,iIndex);
 								}
 										   
-								double dValue=Convert.ToDouble(sValue);
-								TempOpernElement.TempOpernValue[i-5,j-1]=(float)dValue;
+								TempOpernElement.TempOpernValue[i-5,j-1]=(float)Convert.ToDouble(sValue);
 								SSTemp=SSTemp.Substring(SSTemp.IndexOf(" ")+1);
 							}
 						}
@@ -1628,7 +1619,7 @@ namespace CAWSAnyWhereServer
 
 				try
 				{
-					int i=ElementsField.DZXParams.nResolution[3];
+					int resolution=ElementsField.DZXParams.nResolution[3];
 					
 					int step=TempOpernElement.TempOpernX/10;
 					if(step<1)
@@ -1638,7 +1629,7 @@ namespace CAWSAnyWhereServer
 					this.tChart1.Axes.Bottom.Labels.Items.Clear();
 					for(int j=0;j<=TempOpernElement.TempOpernX;j+=step)
 					{
-						this.tChart1.Axes.Bottom.Labels.Items.Add(j,(j*i).ToString()+"km");
+						this.tChart1.Axes.Bottom.Labels.Items.Add(j,(j*resolution).ToString()+"km");
 					}
 					
 					this.tChart1.Axes.Depth.Labels.Items.Clear();
@@ -1650,7 +1641,7 @@ namespace CAWSAnyWhereServer
 					}
 					for(int j=0;j<=TempOpernElement.TempOpernY;j+=step1)
 					{
-						this.tChart1.Axes.Depth.Labels.Items.Add(j,(j*i).ToString()+"km");
+						this.tChart1.Axes.Depth.Labels.Items.Add(j,(j*resolution).ToString()+"km");
 					}
 				}
 				catch
@@ -1674,8 +1665,8 @@ namespace CAWSAnyWhereServer
 						progressBar1.Refresh();
 						for(int j=0;j<iX;j++)
 						{
-							float dValue=TempOpernElement.TempOpernValue[i,j];
-							this.tower1.Add(j,(float)dValue/10,i);
+							float fValue=TempOpernElement.TempOpernValue[i,j];
+							this.tower1.Add(j,fValue/10,i);
 						}
 					}
 				}
@@ -1694,25 +1685,25 @@ namespace CAWSAnyWhereServer
 			progressBar1.Visible=false;
 			int[] LevelArray=new int[]{-1,99,249,499,999,2490,10000000};
 			this.lblDateTime2.Text=dtp_sd.Value.AddHours(-23).ToString()+" 至 "+dtp_sd.Value.ToString()+"雨量累计级别统计";
-			String strStationTemp="";
+			String strIDSum="";
 			for(int i=0;i<clg.Count;i++)
 			{
 				for(int j=0;j<clg[i].Count;j++)
 				{
 					if(i==clg.Count-1&&j==clg[i].Count-1)
 					{
-						strStationTemp=strStationTemp+"'"+clg[i][j].ccpProperty.ID+"'";
+						strIDSum=strIDSum+"'"+clg[i][j].ccpProperty.ID+"'";
 					}
 					else
 					{
-						strStationTemp=strStationTemp+"'"+clg[i][j].ccpProperty.ID+"',";
+						strIDSum=strIDSum+"'"+clg[i][j].ccpProperty.ID+"',";
 					}
 				}
 			}
 			try
 			{
 				es =new ElementStatistic();
-				string[] strLevelCountResult=es.GetAllStationsRainLevelStatistic(LevelArray,dtp_sd.Value,this.strServerName ,this.strPort ,this.strUserName ,this.strPassword ,this.strDataBase,strStationTemp);
+				string[] strLevelCountResult=es.GetAllStationsRainLevelStatistic(LevelArray,dtp_sd.Value,this.strServerName ,this.strPort ,this.strUserName ,this.strPassword ,this.strDataBase,strIDSum);
 				this.txtRainOneLevel.Text=strLevelCountResult[0];
 				this.txtRainTwoLevel.Text =strLevelCountResult[1];
 				this.txtRainThreeLevel.Text =strLevelCountResult[2];

@@ -6,8 +6,6 @@ using System.IO;
 using System.Threading;
 using Steema.TeeChart;
 using Microsoft.Win32;
-using ShowImageCtrl;
-using WindRose;
 using PlayFlash;
 
 namespace CAWSAnyWhereServer
@@ -850,9 +848,8 @@ namespace CAWSAnyWhereServer
 			surface1.YValues.DataMember = "Y";
 			surface1.ZValues.DataMember = "Z";
 			label_Status.Text="正在准备绘制.....";
-			string sss="";
-			sss=XGlobal.CreateGRDFile("T",dt);
-			if(sss=="")
+			string strGrid=XGlobal.CreateGRDFile("T",dt);
+			if(strGrid=="")
 			{
 				label_Status.Text="您要统计的温度数据不存在!";
 				progressBar1.Value = 24;
@@ -865,7 +862,7 @@ namespace CAWSAnyWhereServer
 			StringReader sr = null;
 			try
 			{
-				sr = new StringReader(sss);
+				sr = new StringReader(strGrid);
 				int i=0;
 				label_Status.Text="绘制进行中.....";
 				progressBar1.Value = 2;
@@ -879,9 +876,7 @@ namespace CAWSAnyWhereServer
 					{
 						TempOpernElement.TempOpernX=Convert.ToInt32(str.Substring(0,str.IndexOf(" ")));
 						TempOpernElement.TempOpernY=Convert.ToInt32(str.Substring(str.IndexOf(" ")+1));
-						int m=TempOpernElement.TempOpernX;
-						int n=TempOpernElement.TempOpernY;
-						TempOpernElement.TempOpernValue=new float[n,m];
+						TempOpernElement.TempOpernValue=new float[TempOpernElement.TempOpernY,TempOpernElement.TempOpernX];
 					}
 					else if(i==2)
 					{
@@ -914,8 +909,7 @@ namespace CAWSAnyWhereServer
 							{
 								stemp=sInt.Substring(0,j);
 							}
-							double dValue=Convert.ToDouble(stemp);
-							TempOpernElement.TempOpernValue[i-5,t-1]=(float)dValue;
+							TempOpernElement.TempOpernValue[i-5,t-1]=(float)Convert.ToDouble(stemp);
 							sInt=sInt.Substring(sInt.IndexOf(" ")+1);
 						}
 					}
@@ -935,7 +929,7 @@ namespace CAWSAnyWhereServer
 			}
 			try
 			{
-				int maxValue=ElementsField.DZXParams.nResolution[0];
+				int resolution=ElementsField.DZXParams.nResolution[0];
 				int NumBorder_X=TempOpernElement.TempOpernX/10;
 				if (NumBorder_X<1)
 					NumBorder_X=1;
@@ -943,33 +937,33 @@ namespace CAWSAnyWhereServer
 				tChart1.Axes.Depth.Labels.Items.Clear();
 				for(int i=0;i<=TempOpernElement.TempOpernX;i=i+NumBorder_X)
 				{
-					tChart1.Axes.Bottom.Labels.Items.Add((double)i,(System.Object)(i*maxValue+"km"));
+					tChart1.Axes.Bottom.Labels.Items.Add(i,i*resolution+"km");
 				}
 				int NumBorder_Y=TempOpernElement.TempOpernY/10;
 				if (NumBorder_Y<1)
 					NumBorder_Y=1;
 				for(int i=0;i<=TempOpernElement.TempOpernY;i=i+NumBorder_Y)
 				{
-					tChart1.Axes.Depth.Labels.Items.Add((double)i,(System.Object)(i*maxValue+"km"));
+					tChart1.Axes.Depth.Labels.Items.Add(i,i*resolution+"km");
 				}
 			}
 			catch{}
-			int TYeight=TempOpernElement.TempOpernY;
-			int TXwidth=TempOpernElement.TempOpernX;
+			int iCountY=TempOpernElement.TempOpernY;
+			int iCountX=TempOpernElement.TempOpernX;
 			surface1.Clear();
 			surface1.BeginUpdate();
 			surface1.Clear();
 			progressBar1.Value = 6;
 			try
 			{
-				for(int i=TYeight-1;i>=0;i--)
+				for(int i=iCountY-1;i>=0;i--)
 				{
 					if (progressBar1.Value++ >= 20)
 					{
 						progressBar1.Value = 10;
 					}
 					progressBar1.Refresh();
-					for(int j=0;j<TXwidth;j++)
+					for(int j=0;j<iCountX;j++)
 					{
 						float fValue=TempOpernElement.TempOpernValue[i,j];
 						surface1.Add(j,fValue/10,i);
@@ -985,25 +979,25 @@ namespace CAWSAnyWhereServer
 			tChart1.Refresh();
 			tChart1.BringToFront();
 			surface1.Visible=true;
-			string clid="";
+			string strIDSum="";
 			for(int i=0;i<clg.Count;i++)
 			{
 				for(int j=0;j<clg[i].Count;j++)
 				{
 					if(i==clg.Count-1&&j==clg[i].Count-1)
 					{
-						clid=clid+"'"+clg[i][j].ccpProperty.ID+"'";
+						strIDSum=strIDSum+"'"+clg[i][j].ccpProperty.ID+"'";
 					}
 					else
 					{
-						clid=clid+"'"+clg[i][j].ccpProperty.ID+"',";
+						strIDSum=strIDSum+"'"+clg[i][j].ccpProperty.ID+"',";
 					}
 				}
 			}
 			try
 			{
 				es=new ElementStatistic();
-				m_AllElement=es.GetAllStationsTemperatureStatistic(dtp_sd.Value.ToString(),strServerName,strPort,strUserName,strPassword,strDataBase,clid);
+				m_AllElement=es.GetAllStationsTemperatureStatistic(dtp_sd.Value.ToString(),strServerName,strPort,strUserName,strPassword,strDataBase,strIDSum);
 				
 				this.txtMaxTemperature.Text=m_AllElement[0].ElementValue;
 

@@ -55,8 +55,7 @@ namespace CAWSAnyWhereServer
                     cmb_StaList.Items.Clear();
                     for(int j=0;j<clg[i].Count;j++)
                     {
-                        string a=clg[i][j].ccpProperty.Name;
-                        cmb_StaList.Items.Add(a);
+                        cmb_StaList.Items.Add(clg[i][j].ccpProperty.Name);
                     }
                 }
             }
@@ -87,8 +86,7 @@ namespace CAWSAnyWhereServer
             {
                 for(int j=0;j<clg.Count;j++)
                 {
-                    string a=clg[j].Name;
-                    comboBox_Catlog.Items.Add(a);
+                    comboBox_Catlog.Items.Add(clg[j].Name);
                 }
             }
 
@@ -924,7 +922,6 @@ namespace CAWSAnyWhereServer
                 System.DateTime STime=System.Convert.ToDateTime(string.Format("{0:yyyy-MM-dd}",this.dtp_sd.Value)+" 21:00:00");
                 System.DateTime ETime=System.Convert.ToDateTime(string.Format("{0:yyyy-MM-dd}",this.dtp_sd1.Value)+" 20:00:00");
 								
-                windRose1=null;
                 windRose1 = new WindRose.WindRose(StationIDSql, this.cmb_StaList.Text, STime, ETime,strservername,strport,strusername,strpassword,strdataname,1);
                 progressBar1.Value=4;
                 windRose1.Left=2;
@@ -1012,16 +1009,16 @@ namespace CAWSAnyWhereServer
         private void changeCustomStatistic(string strItem)
         {
             string strTimeStart,strTimeEnd;
-            string[] m_element;
+            string[] strElement;
             strTimeStart=dateTimeStart.Value.ToString();
             strTimeEnd=dateTimeEnd.Value.ToString();
 			
 
-            m_element=es.GetCustomStatistic( StationIDSql, strItem, strTimeStart, strTimeEnd,strservername,strport,strusername,strpassword,strdataname);
-            this.txtAvgItem.Text=m_element[0];
-            this.txtMaxItem.Text=m_element[1];
-            this.txtMinItem.Text=m_element[2];
-            this.txtSumItem.Text=m_element[3];
+            strElement=es.GetCustomStatistic( StationIDSql, strItem, strTimeStart, strTimeEnd,strservername,strport,strusername,strpassword,strdataname);
+            this.txtAvgItem.Text=strElement[0];
+            this.txtMaxItem.Text=strElement[1];
+            this.txtMinItem.Text=strElement[2];
+            this.txtSumItem.Text=strElement[3];
         }
 
 		//自定义统计
